@@ -615,7 +615,6 @@ public class GameManager : MonoBehaviour
         IsDead = true;
         Handheld.Vibrate();
         IsEverDead = true;
-        MyDB.UpdateAddDieCount();
 
         // While inside or entering the building the camera is moved to the template's camera slot
         // so the view does not follow the disabled clone.
@@ -787,7 +786,7 @@ public class GameManager : MonoBehaviour
             DodgeCount += mydata.JakhaliCount;
             MyDB.UpdateJakhaliCount(DodgeCount.ToString());
 
-            int Esabat = MyDB.PlayerJakhaliCount();
+            int Esabat = MyDB.PlayerEsabatCount();
             Esabat += mydata.EsabatCount;
             MyDB.UpdateEsabatCount(Esabat.ToString());
 
@@ -819,7 +818,7 @@ public class GameManager : MonoBehaviour
         DodgeCount += mydata.JakhaliCount;
         MyDB.UpdateJakhaliCount(DodgeCount.ToString());
 
-        int Esabat = MyDB.PlayerJakhaliCount();
+        int Esabat = MyDB.PlayerEsabatCount();
         Esabat += mydata.EsabatCount;
         MyDB.UpdateEsabatCount(Esabat.ToString());
 
@@ -1241,7 +1240,7 @@ public class GameManager : MonoBehaviour
         // since.
         mydata.JakhaliCount = 0;
 
-        int Esabat = MyDB.PlayerJakhaliCount();
+        int Esabat = MyDB.PlayerEsabatCount();
         Esabat += mydata.EsabatCount;
         MyDB.UpdateEsabatCount(Esabat.ToString());
         mydata.EsabatCount = 0;
@@ -1523,7 +1522,7 @@ public class GameManager : MonoBehaviour
         DodgeCount += mydata.JakhaliCount;
         MyDB.UpdateJakhaliCount(DodgeCount.ToString());
 
-        int Esabat = MyDB.PlayerJakhaliCount();
+        int Esabat = MyDB.PlayerEsabatCount();
         Esabat += mydata.EsabatCount;
         MyDB.UpdateEsabatCount(Esabat.ToString());
 
@@ -1547,7 +1546,7 @@ public class GameManager : MonoBehaviour
         LevelNo.text = LvlNo;
         yield return new WaitForSeconds(3);
         int lifeCount = MyDB.SelectLevelLifeCount(NextLevelName, mydata.CityName);
-        int TargetCount = MyDB.SelectLevelLifeCount(NextLevelName, mydata.CityName);
+        int TargetCount = MyDB.SelectLevelTargetCount(NextLevelName, mydata.CityName);
         MyDB.UpdateInGameData(MyDB.SelectMushakHealth(mydata.MushakName) + MyDB.SelectMushakUpgHealth(mydata.MushakName), 0, 0, lifeCount, 0, lifeCount, TargetCount, MyDB.PlayerScoreCount()); 
         // Scene names follow "City-NN".
         Application.LoadLevel(mydata.CityName.Trim() + "-" + NextLevelName.Trim());

@@ -173,8 +173,6 @@ public class MineManager : MonoBehaviour {
 						MyLights[i].gameObject.SetActive(false);
 					}
 					isTerkid=true;
-					// Health is reduced and Damage is recorded again a few lines below, so one
-					// unshielded hit costs twice Damage.
 					Manager.CurMushak.health-=Damage;
 					Manager.mydata.Damage.Add(Damage);
 					Manager.TakeDamage();
@@ -188,8 +186,6 @@ public class MineManager : MonoBehaviour {
 					MyExploSound.Play();
 					
 					Manager.mydata.EsabatCount++;
-					Manager.CurMushak.health-=Damage;
-					Manager.mydata.Damage.Add(Damage);
 					ExploDamage.SetActive(true);
 					// The delay keeps the object alive for three seconds so the explosion effect
 					// can play first.
@@ -199,10 +195,9 @@ public class MineManager : MonoBehaviour {
 			}
 			else
 			{
-				// The shielded branch never sets isTerkid, so every call before the delayed
-				// Destroy adds Score again.
 				if(!isTerkid)
 				{
+					isTerkid=true;
 					LightsGhab.enabled=false;
 					ShakhakHa.SetActive(false);
 					

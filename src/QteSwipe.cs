@@ -163,7 +163,7 @@ public class QteSwipe : MonoBehaviour {
                 }
 
             }
-            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsleftToRight == false)
+            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsRightToLeft == true)
             {
                 if(gesture.deltaPosition.x > 0)
                 {
@@ -175,7 +175,7 @@ public class QteSwipe : MonoBehaviour {
                 }
 
             }
-            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsRightToLeft == false)
+            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsRightToLeft == true)
             {
                 if (gesture.deltaPosition.x > 0)
                 {
@@ -187,7 +187,7 @@ public class QteSwipe : MonoBehaviour {
                 }
 
             }
-            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsUptoDown == false)
+            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsUptoDown == true)
             {
                 if(gesture.deltaPosition.y > 0)
                 {
@@ -197,7 +197,7 @@ public class QteSwipe : MonoBehaviour {
                 }
 
             }
-            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsDowntoup == false)
+            else if (QuickBtns[chosenbtnIndex].GetComponent<swipeData>().IsDowntoup == true)
             {
                 if(gesture.deltaPosition.y < 0)
                 {

@@ -569,7 +569,7 @@ public class RollingMenu : MonoBehaviour
 			this.rollingObj[i].GetComponent<TweenPosition>().PlayForward();
 			this.rollingObj[i].GetComponent<TweenRotation>().ResetToBeginning();
 			this.rollingObj[i].GetComponent<TweenRotation>().duration = this.animateDurationRot;
-			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((float)(i - this.activeIndex - 1) * this.xRotationOffset, (float)(i - this.activeIndex - 1) * this.yRotationOffset, (float)(i - this.activeIndex - 1) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((float)(i - this.activeIndex + 1) * this.xRotationOffset, (float)(i - this.activeIndex + 1) * this.yRotationOffset, (float)(i - this.activeIndex + 1) * this.zRotationOffset);
 			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((float)(i - this.activeIndex) * this.xRotationOffset, (float)(i - this.activeIndex) * this.yRotationOffset, (float)(i - this.activeIndex) * this.zRotationOffset);
 			this.rollingObj[i].GetComponent<TweenRotation>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().GetComponent<UITweener>().enabled = true;

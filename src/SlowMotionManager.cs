@@ -204,13 +204,13 @@ public class SlowMotionManager : MonoBehaviour {
 			SlowInd[i].GetComponent<TweenAlpha> ().PlayForward ();
 		}
 		btnPress.collider.enabled = true;
-		MyDB.UpdateInGameTurboCount(0);
-		mydata.TurboCount = 0;
+		MyDB.UpdateInGameSlowCount(0);
+		mydata.SlowCount = 0;
 		startTime = Time.time;
 		IsAnim = false;
 		IsSlow = false;
 		IsFull = false;
-		mydata.IsTurboFull = false;
+		mydata.IsSlowMotionFull = false;
 		OnPauseGame ();
 		}
 
@@ -227,13 +227,13 @@ public class SlowMotionManager : MonoBehaviour {
 			SlowInd[i].GetComponent<TweenAlpha> ().PlayForward ();
 		}
 		btnPress.collider.enabled=true;
-		MyDB.UpdateInGameTurboCount(0);
-		mydata.TurboCount=0;
+		MyDB.UpdateInGameSlowCount(0);
+		mydata.SlowCount=0;
 		startTime = Time.time;
 		IsAnim = false;
 		IsSlow = false ;
 		IsFull = false;
-		mydata.IsTurboFull=false;
+		mydata.IsSlowMotionFull=false;
 		}
 
 }

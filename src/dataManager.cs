@@ -313,10 +313,10 @@ public class dataManager : MonoBehaviour {
 
         TurboSpeed = MyDB.SelectTurboSpeed();
 
-        // Turbo speed also scales with the turbo duration upgrade level, at 5 per level: 80 with 3
+        // Turbo speed scales with the turbo power upgrade level, at 5 per level: 80 with 3
         // upgrades gives 95.
         an = 5f;
-        ar = MyDB.SelectTurboUpgDuration() * an;
+        ar = MyDB.SelectTurboUpgSpeed() * an;
         TurboSpeed += ar;
 
 
@@ -324,7 +324,7 @@ public class dataManager : MonoBehaviour {
         TurboSpeedFull = MyDB.SelectTurboSpeedFull();
 
         an = 5f;
-        ar = MyDB.SelectTurboUpgDuration() * an;
+        ar = MyDB.SelectTurboUpgSpeed() * an;
         TurboSpeedFull += ar;
 
 
@@ -345,9 +345,9 @@ public class dataManager : MonoBehaviour {
 
 
 
-        // gameSpeed starts from the manoeuvre speed. Base and upgrade are both scaled by
+        // gameSpeed starts from the missile's game speed. Base and upgrade are both scaled by
         // RateOfIncSpeed: base 10, upgrade 2 and rate 1.5 give 15 + 3 = 18.
-        gameSpeed = MyDB.SelectMushakManovrSpeed(MushakName);
+        gameSpeed = MyDB.SelectMushakGameSpeed(MushakName);
 
         an = 1f;
         ar = MyDB.SelectMushakUpgGameSpeed(MushakName);
@@ -624,7 +624,7 @@ public class dataManager : MonoBehaviour {
         TurboSpeed = MyDB.SelectTurboSpeed();
 
         an = 5f;
-        ar = MyDB.SelectTurboUpgDuration() * an;
+        ar = MyDB.SelectTurboUpgSpeed() * an;
         TurboSpeed += ar;
 
 
@@ -632,7 +632,7 @@ public class dataManager : MonoBehaviour {
         TurboSpeedFull = MyDB.SelectTurboSpeedFull();
 
         an = 5f;
-        ar = MyDB.SelectTurboUpgDuration() * an;
+        ar = MyDB.SelectTurboUpgSpeed() * an;
         TurboSpeedFull += ar;
 
 
@@ -647,7 +647,7 @@ public class dataManager : MonoBehaviour {
 
 
 
-        gameSpeed = MyDB.SelectMushakManovrSpeed(MushakName);
+        gameSpeed = MyDB.SelectMushakGameSpeed(MushakName);
 
         an = 1f;
         ar = MyDB.SelectMushakUpgGameSpeed(MushakName) * an;
