@@ -35,9 +35,10 @@ namespace UnityEngine
             {
                 if (value == isEnabled) return;
                 isEnabled = value;
-                if (destroyed || owner == null || !owner.activeInHierarchy) return;
+                if (destroyed || owner == null || !owner.activeInHierarchy || Engine.loading) return;
                 if (!awoken) Engine.Awaken(this);
-                else Engine.Call(this, value ? "OnEnable" : "OnDisable");
+                else if (value) Engine.Enable(this);
+                else Engine.Call(this, "OnDisable");
             }
         }
         internal bool isActiveAndEnabled { get { return isEnabled && !destroyed && owner.activeInHierarchy; } }

@@ -29,10 +29,12 @@ namespace UnityEngine
     internal static class Engine
     {
         internal static readonly List<GameObject> Objects = new List<GameObject>();
+        internal static readonly List<GameObject> Assets = new List<GameObject>();
         internal static readonly List<Scene> Scenes = new List<Scene>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly List<Behaviour> pendingStarts = new List<Behaviour>();
         static Scene pendingLoad;
         internal static bool loading;
         internal static int frame;
@@ -82,7 +84,14 @@ namespace UnityEngine
             if (!(c is Behaviour b) || b.awoken) return;
             b.awoken = true;
             Call(b, "Awake");
-            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable");
+            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Enable(b);
+        }
+
+        /// <summary>OnEnable, and a place in the queue of Starts if Start has not run.</summary>
+        internal static void Enable(Behaviour b)
+        {
+            Call(b, "OnEnable");
+            if (!b.started) pendingStarts.Add(b);
         }
 
         /// <summary>Runs the messages of a subtree whose active-in-hierarchy state has changed.</summary>
@@ -95,7 +104,7 @@ namespace UnityEngine
                 if (active)
                 {
                     if (!b.awoken) Awaken(b);
-                    else if (b.enabled) Call(b, "OnEnable");
+                    else if (b.enabled) Enable(b);
                 }
                 else
                 {
@@ -221,10 +230,18 @@ namespace UnityEngine
         }
         internal static void RequestLoad(Scene scene) { pendingLoad = scene; }
 
+        /// <summary>Destroys the scene's objects, and the prefabs it brought.</summary>
+        static void Unload()
+        {
+            foreach (GameObject go in Objects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);
+            foreach (GameObject go in Assets) DestroyTree(go);
+            Assets.Clear();
+        }
+
         internal static void LoadNow(Scene scene)
         {
             pendingLoad = null;
-            foreach (GameObject go in Objects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);
+            Unload();
             coroutines.Clear();
             destroyQueue.Clear();
             Application.loadedLevelName = scene.name;
@@ -274,20 +291,17 @@ namespace UnityEngine
         }
 
         /// <summary>Start runs once, before the first FixedUpdate or Update, in the order the
-        /// scripts came up; scripts enabled by a Start get theirs in the same pass.</summary>
+        /// scripts came up; a script that comes up during a Start joins the end of the queue.</summary>
         static void RunStarts()
         {
-            bool startedAny = true;
-            while (startedAny)
+            for (int i = 0; i < pendingStarts.Count; i++)
             {
-                startedAny = false;
-                foreach (Behaviour b in Behaviours())
-                {
-                    if (b.started || !b.isActiveAndEnabled) continue;
-                    b.started = startedAny = true;
-                    Call(b, "Start");
-                }
+                Behaviour b = pendingStarts[i];
+                if (b.started || !b.isActiveAndEnabled) continue;
+                b.started = true;
+                Call(b, "Start");
             }
+            pendingStarts.Clear();
         }
 
         static bool Ready(object waitingFor, float resumeAt)
@@ -308,15 +322,12 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (GameObject go in Objects.ToArray())
-            {
-                go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
-            }
+            Unload();
             Objects.Clear();
             Scenes.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
+            pendingStarts.Clear();
             pendingLoad = null;
             Errors.Clear();
             frame = 0;

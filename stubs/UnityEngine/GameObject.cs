@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         private bool active;
+        internal bool asset;
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -30,7 +31,7 @@ namespace UnityEngine
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
-            get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return !destroyed && !asset && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         /// <summary>Activating runs Awake (first time) and OnEnable at once, Start before the next
@@ -67,7 +68,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             Component c = AddComponentRaw(type);
-            if (activeInHierarchy) Engine.Awaken(c);
+            if (activeInHierarchy && !Engine.loading) Engine.Awaken(c);
             return c;
         }
         internal Component AddComponentRaw(Type type)

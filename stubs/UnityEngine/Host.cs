@@ -61,6 +61,19 @@ namespace UnityEngine
             foreach (Component c in other.gameObject.components.ToArray()) if (c is MonoBehaviour mb) Engine.Call(mb, "OnTrigger" + kind, own);
         }
 
+        /// <summary>Takes a built object out of the scene as an asset to clone, like a prefab:
+        /// it gets no messages and is not found, and its clones come up active.</summary>
+        public static GameObject Prefab(GameObject go)
+        {
+            go.asset = true;
+            Engine.Objects.Remove(go);
+            if (go.transform.parent == null) Engine.Assets.Add(go);
+            foreach (Transform child in go.transform.children) Prefab(child.gameObject);
+            return go;
+        }
+
+        public static IList<Component> ComponentsOf(GameObject go) { return go.components.AsReadOnly(); }
+
         public static IList<GameObject> Objects { get { return Engine.Objects.AsReadOnly(); } }
         public static List<string> Errors { get { return Engine.Errors; } }
         public static Action<string> Log { set { Engine.LogSink = value; } }

@@ -1,0 +1,9 @@
+// Level scenes "City-NN": built by Level().
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void Level()
+    {
+    }
+}
