@@ -3,6 +3,7 @@
 // Scene 0 is the splash, scene 1 "StartMenu", then one "City-NN" scene per level the menu offers.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static partial class Scenes
@@ -14,6 +15,8 @@ public static partial class Scenes
     /// scene 0.</summary>
     public static void Start(string dataPath)
     {
+        // The scripts print and parse numbers with the current culture, also into SQL.
+        CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         Host.Reset(dataPath);
         Host.RegisterScene("Splash", Splash);
         Host.RegisterScene("StartMenu", Menu);

@@ -39,7 +39,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
-        Assert.Empty(Host.Errors);
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
         Host.Reset(Data);
         Directory.Delete(Data, true);
     }

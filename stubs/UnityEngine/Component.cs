@@ -24,7 +24,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         private bool isEnabled = true;
-        [NonCloned] internal bool awoken, started;
+        [NonCloned] internal bool awoken, started, live;
 
         /// <summary>false runs OnDisable and stops Update; true runs OnEnable, and Start before the
         /// next Update if it has not run yet.</summary>
@@ -38,7 +38,7 @@ namespace UnityEngine
                 if (destroyed || owner == null || !owner.activeInHierarchy || Engine.loading) return;
                 if (!awoken) Engine.Awaken(this);
                 else if (value) Engine.Enable(this);
-                else Engine.Call(this, "OnDisable");
+                else Engine.Disable(this);
             }
         }
         internal bool isActiveAndEnabled { get { return isEnabled && !destroyed && owner.activeInHierarchy; } }

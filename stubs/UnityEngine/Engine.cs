@@ -87,28 +87,39 @@ namespace UnityEngine
             if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Enable(b);
         }
 
-        /// <summary>OnEnable, and a place in the queue of Starts if Start has not run.</summary>
+        /// <summary>OnEnable, once until the next OnDisable, and a place in the queue of Starts
+        /// if Start has not run.</summary>
         internal static void Enable(Behaviour b)
         {
+            if (b.live) return;
+            b.live = true;
             Call(b, "OnEnable");
             if (!b.started) pendingStarts.Add(b);
         }
 
-        /// <summary>Runs the messages of a subtree whose active-in-hierarchy state has changed.</summary>
+        internal static void Disable(Behaviour b)
+        {
+            if (!b.live) return;
+            b.live = false;
+            Call(b, "OnDisable");
+        }
+
+        /// <summary>Runs the messages of a subtree that comes up (active) or goes down.</summary>
         internal static void Activate(GameObject go, bool active)
         {
             if (loading) return;
             foreach (Component c in go.components.ToArray())
             {
-                if (!(c is Behaviour b) || b.destroyed || go.activeInHierarchy != active) continue;
+                if (!(c is Behaviour b) || b.destroyed) continue;
                 if (active)
                 {
+                    if (!go.activeInHierarchy) return;
                     if (!b.awoken) Awaken(b);
                     else if (b.enabled) Enable(b);
                 }
                 else
                 {
-                    if (b.awoken && b.enabled) Call(b, "OnDisable");
+                    Disable(b);
                     if (b is MonoBehaviour mb) StopCoroutines(mb, x => true);
                 }
             }
@@ -159,6 +170,9 @@ namespace UnityEngine
                 if (y is IEnumerator inner) { c.stack.Push(inner); continue; }
                 c.waitingFor = y;
                 if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
+                // Waits are served in the order they were yielded.
+                coroutines.Remove(c);
+                coroutines.Add(c);
                 return;
             }
         }
@@ -185,7 +199,7 @@ namespace UnityEngine
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
-                if (go.activeInHierarchy) Activate(go, false);
+                Activate(go, false);
                 go.transform.SetParentRaw(null);
                 DestroyTree(go);
             }
@@ -193,7 +207,7 @@ namespace UnityEngine
             {
                 if (c is Behaviour b)
                 {
-                    if (b.awoken && b.enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable");
+                    Disable(b);
                     if (b.awoken) Call(b, "OnDestroy");
                     if (b is MonoBehaviour mb) StopCoroutines(mb, x => true);
                 }

@@ -84,7 +84,9 @@ namespace UnityEngine
             GameObject root = Build(original, null, map, pairs);
             root.name = original.name + "(Clone)";
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
-            if (place != null) place(root.transform);
+            // Without a given pose the clone (which has no parent) keeps the original's world pose.
+            if (place == null) place = t => { t.position = original.transform.position; t.rotation = original.transform.rotation; };
+            place(root.transform);
             if (root.activeInHierarchy) Engine.Activate(root, true);
             return root;
         }
