@@ -71,10 +71,19 @@ public class Shell
         MethodInfo m = obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(x => x.Name == p[1] && x.GetParameters().Length == args.Length);
         if (m == null) throw new ArgumentException(p[0] + " has no " + p[1] + " with " + args.Length + " arguments");
-        object[] values = m.GetParameters().Select((q, i) => Convert.ChangeType(args[i], q.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        object[] values = m.GetParameters().Select((q, i) => Argument(args[i], q.ParameterType)).ToArray();
         object result = m.Invoke(obj, values);
         if (result is IEnumerator routine) ((MonoBehaviour)obj).StartCoroutine(routine);
         if (result != null && !(result is IEnumerator)) output.WriteLine(result);
+    }
+
+    /// <summary>A number, flag or text; an object, its transform or its component by name.</summary>
+    static object Argument(string arg, Type type)
+    {
+        if (type == typeof(GameObject)) return Find(arg);
+        if (type == typeof(Transform)) return Find(arg).transform;
+        if (typeof(Component).IsAssignableFrom(type)) return Find(arg).GetComponent(type);
+        return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
     /// <summary>The UI's tap: OnClick to the object, when it is active and its collider on.</summary>

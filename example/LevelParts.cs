@@ -1,0 +1,366 @@
+// Level scenes "City-NN", the parts: sounds, pause menu, enemies, target buildings, QTE, radar and
+// scenery (see LevelScene.cs for the rig and GameManager).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>Every source the level's scripts play; music tracks end after 30 s and the next
+    /// one starts.</summary>
+    static SoundManager LevelSounds(GameManager gm)
+    {
+        GameObject go = Obj("SoundManager", null, true, "SoundManager");
+        List<AudioSource> effects = new List<AudioSource>(), dialogs = new List<AudioSource>();
+        AudioSource Fx(string name, float length = 1, bool loop = false) { AudioSource a = Sound(name, go, length, loop); effects.Add(a); return a; }
+        AudioSource Dialog(string name) { AudioSource a = Sound(name, go, 2); dialogs.Add(a); return a; }
+        List<AudioSource> music = new List<AudioSource> { Sound("GameMusic1", go, 30), Sound("GameMusic2", go, 30) };
+        return go.Add<SoundManager>(s =>
+        {
+            s.IsInGame = true;
+            s.MyManagerInGame = gm;
+            s.Musics = s.GameMusics = music;
+            s.PauseMusic = Sound("PauseMusic", go, 30, true);
+            // Cloned by each missile.
+            s.PlayerIdle = Fx("PlayerIdle", 2, true);
+            s.PlayerForward = Fx("PlayerForward", 2, true);
+            s.PlayerBackWard = Fx("PlayerBackWard", 2, true);
+            s.TurboStart = Fx("TurboStart");
+            s.TurboTorboLoop = Fx("TurboLoop", 2, true);
+            s.SlowStart = Fx("SlowStart");
+            s.HeartBeatSlow = Fx("HeartBeatSlow", 1, true);
+            s.HeartBeatSFast = Fx("HeartBeatFast", 1, true);
+            s.WinWinSound = Fx("WinSound", 3);
+            s.StarSound = Fx("StarSound");
+            s.PrefectSound = Fx("PerfectSound", 2);
+            s.CoinSound = Fx("CoinSound", 1, true);
+            s.Approching = Fx("ApproachingSound", 2);
+            s.BackToLifeSound = Fx("BackToLifeSound", 5);
+            s.EnterToBuildingZone = Fx("BuildingZoneSound", 10, true);
+            s.EnterToDestroyBuildingZone = Fx("DestroyZoneSound", 10, true);
+            s.SoundTester = Fx("SoundTester");
+            s.EnemyMushakExploud = new List<AudioSource> { Fx("EnemyExplosion1"), Fx("EnemyExplosion2") };
+            s.BuildingExploud = new List<AudioSource> { Fx("BuildingExplosion", 3) };
+            s.CatchObjectSound = new List<AudioSource> { Fx("CatchTurboSound"), Fx("CatchHealthSound"), Fx("CatchShieldSound") };
+            s.MissionFailed = new List<AudioSource> { Dialog("MissionFailed") };
+            s.TargetDestroyd = new List<AudioSource> { Dialog("TargetDestroyed") };
+            s.Effects = effects;
+            s.Dialogs = s.InGameDialogs = dialogs;
+        });
+    }
+
+    /// <summary>The pause panel with its tweens, buttons, volume sliders and controller
+    /// indicators; the normal/dead parts GameManager toggles are on it too.</summary>
+    static PauseManager PauseMenu(GameManager gm, dataManager data, SoundManager sm, GameObject turbo, GameObject slow)
+    {
+        GameObject go = Obj("PauseManager");
+        GameObject panel = Part("PauseMenu", go);
+        gm.PauseNormal = Part("PauseNormal", panel);
+        gm.PauseDead = Part("PauseDead", panel, false);
+        gm.CharkhdandeAbi = Part("GearBlue", panel);
+        gm.CharkhdandeGhermez = Part("GearRed", panel, false);
+        return go.Add<PauseManager>(p =>
+        {
+            p.manager = gm;
+            p.MyDatas = data;
+            p.SoundMgr = sm;
+            p.TurboGUI = turbo;
+            p.SlowGUI = slow;
+            p.MainPauseTwP = panel.Tween<TweenPosition>();
+            p.BGTwA = Tw<TweenAlpha>("PauseBackground", go);
+            p.LeftHandTwR = Tw<TweenRotation>("LeftHand", panel);
+            p.RightHandTwR = Tw<TweenRotation>("RightHand", panel);
+            p.DownMenuTwP = Tw<TweenPosition>("DownMenu", panel);
+            p.DownLeftTwP = Tw<TweenPosition>("DownLeft", panel);
+            p.DownRightTwP = Tw<TweenPosition>("DownRight", panel);
+            p.SoundSepTwP = Tw<TweenPosition>("SoundSeparator", panel);
+            p.EffectTwP = Tw<TweenPosition>("EffectRow", panel);
+            p.MusicTwP = Tw<TweenPosition>("MusicRow", panel);
+            p.DialogTwP = Tw<TweenPosition>("DialogRow", panel);
+            p.ControllSepTwP = Tw<TweenPosition>("ControlSeparator", panel);
+            p.JoyTwP = Tw<TweenPosition>("JoyRow", panel);
+            p.AccTwP = Tw<TweenPosition>("AccRow", panel);
+            p.fingerTwP = Tw<TweenPosition>("FingerRow", panel);
+            p.SettingBtn = Button("SettingsButton", panel);
+            p.PlayBtn = Button("ResumeButton", panel);
+            p.Menubtn = Button("MenuButton", panel);
+            p.resetBtn = Button("ResetButton", panel);
+            p.GameOverText = Part("GameOverText", panel, false);
+            p.MusicVolum = Slider("MusicSlider", panel);
+            p.EffectVolum = Slider("EffectSlider", panel);
+            p.DialogVolum = Slider("DialogSlider", panel);
+            p.AccInd = Part("AccInd", panel, false);
+            p.FingerInd = Part("FingerInd", panel, false);
+            p.JoyInd = Part("JoyInd", panel, false);
+        });
+    }
+
+    /// <summary>The enemy manager and its five launchers riding on the rig, each with its
+    /// inactive template (straight, homing, electric beam, spikes, mine); the tank, the bullet,
+    /// the dead trigger and the ground.</summary>
+    static EnemyManager Enemies(GameObject rig, GameManager gm, GameObject[] spawns, GameObject[] targets, GameObject[] mineSpawns)
+    {
+        EnMgrScript Launcher(string name, float rate, GameObject[] at)
+        {
+            // The first volley comes 2 x rate after StartLunch.
+            return Part(name, rig).Add<EnMgrScript>(e => { e.manager = gm; e.lunchRate = rate; e.MushakSpawnPlace = at; e.mushakTarget = targets; });
+        }
+        void Launches(EnMgrScript launcher, GameObject template)
+        {
+            launcher.mushak = new List<GameObject> { template };
+            launcher.mushakDef = new List<GameObject> { template };
+        }
+
+        EnMgrScript straight = Launcher("StraightLauncher", 3, spawns);
+        GameObject shot = Part("StraightProjectile", straight.gameObject, false);
+        shot.Add<MushakMostaghimScript>(m => { m.manager = gm; m.EnemyManager = straight; m.Speed = 20; m.barkhord = new[] { Hit("StraightHit", shot) }; });
+        Launches(straight, shot);
+
+        // Homing: also what the tank fires; its trail drops short-lived colliders.
+        EnMgrScript homing = Launcher("HomingLauncher", 4, spawns);
+        GameObject homer = Part("HomingProjectile", homing.gameObject, false);
+        homer.Add<MushakDonbalKonande>(m => { m.EnemyManager = homing; m.barkhord = new[] { Hit("HomingHit", homer) }; });
+        GameObject trail = Part("HomingTrail", homer).At(0, 0, -1);
+        GameObject trailBox = Part("HomingTrailCollider", trail, false);
+        trailBox.Add<Collider>();
+        trailBox.Add<TrailColiderDead>();
+        trail.Add<TrailBuildingColider>(t => { t.tr = trail.Add<TrailRenderer>(); t.MyCol = trailBox; t.ColPar = homer; });
+        Launches(homing, homer);
+
+        // Electric beam between two points (two or fewer: a static beam whose second point's
+        // collider is on; the beam turns with SlowRotate).
+        EnMgrScript beams = Launcher("BeamLauncher", 6, spawns);
+        GameObject beam = Part("ElectricBeam", beams.gameObject, false);
+        beam.Add<SlowRotate>(r => { r.MinRotateSpeed = -60; r.MaxRotateSpeed = 60; });
+        GameObject beamHit = Part("BeamExplosion", beam, false), beamShield = Part("BeamShieldHit", beam, false);
+        GameObject[] ends = Many(2, i =>
+        {
+            GameObject e = Part(i == 0 ? "BeamStart" : "BeamEnd", beam).At(-10 + 20 * i, 0, 0);
+            e.Add<Collider>();
+            e.Add<beamElectricColiderBarkhord>(b => { b.ExploDamage = beamHit; b.ExploShield = beamShield; });
+            return e;
+        });
+        GameObject beamTrail = Part("BeamTrail", beam);
+        beamTrail.Add<TrailRenderer>();
+        GameObject beamLight = Part("BeamLight", beam, false);
+        beamLight.Add<Light>();
+        beam.Add<ElectricBeamScript>(e => { e.manager = gm; e.EnemyManager = beams; e.TargetPlace = ends; e.Trail = beamTrail; e.LightVasat = beamLight; e.barkhord = new EnemyBarkhord[0]; });
+        Launches(beams, beam);
+
+        // Spikes place nothing themselves: a clone appears where the template is, 100 ahead of
+        // the rig, and grows its spikes while the missile is within Distance. Under EnemyParent
+        // (not a launcher) they keep their hit boxes' own damage and score.
+        EnMgrScript spikes = Launcher("SpikeLauncher", 5, spawns);
+        GameObject spiky = Part("Spikes", spikes.gameObject, false).At(0, 0, 100);
+        GameObject[] blades = Many(2, i =>
+        {
+            GameObject b = Part("Spike" + (i + 1), spiky).At(-3 + 6 * i, 0, 0);
+            b.transform.localScale = Vector3.zero;
+            EnemyBarkhord hit = Hit("Spike" + (i + 1) + "Hit", b);
+            hit.damage = 10;
+            hit.score = 5;
+            return b;
+        });
+        spiky.Add<ShakhakCharkhande>(s => { s.ShakhakHa = blades; s.Distance = 40; s.barkhord = new List<EnemyBarkhord>(); });
+        Launches(spikes, spiky);
+
+        // Mine: MinePlace puts it on a mine spawn place; lit and spiked within FirstDistance,
+        // exploding within SecoundDistance or when its inner trigger is entered.
+        EnMgrScript mines = Launcher("MineLauncher", 5, mineSpawns);
+        GameObject mine = Part("Mine", mines.gameObject, false);
+        mine.Add<MinePlace>(p => p.MyEnemyManager = mines);
+        GameObject shell = Part("MineShell", mine);
+        Renderer lights = shell.Add<Renderer>(r => r.sharedMaterials = new[] { new Material(), new Material() });
+        GameObject mineLight = Part("MineLight", mine);
+        MineManager mm = mine.Add<MineManager>(m =>
+        {
+            m.Manager = gm;
+            m.MyRotation = mine.Add<SlowRotate>(r => r.HasRandomSpeed = true);
+            m.ShakhakHa = Part("MineSpikes", mine);
+            m.MyLights = new[] { mineLight.Add<Light>() };
+            m.LightsGhab = lights;
+            m.RefMat = new Material();
+            m.FirstDistance = 40;
+            m.SecoundDistance = 5;
+            m.ExploDamage = Part("MineExplosion", mine, false);
+            m.ExploShield = Part("MineShieldHit", mine, false);
+            m.MyEnemyManager = mines;
+            m.barkhord = new List<EnemyBarkhord>();
+        });
+        GameObject outer = Part("MineTriggerOuter", mine), inner = Part("MineTriggerInner", mine);
+        outer.Add<Collider>();
+        outer.Add<MineTriggerKhareji>(t => t.Mine = mm);
+        inner.Add<Collider>();
+        inner.Add<MineTriggerDakheli>(t => t.Mine = mm);
+        Launches(mines, mine);
+
+        // The manager starts disabled; GameManager enables it after the intro.
+        EnemyManager manager = Obj("EnemyManager", null, true, "EnemyManager").Add<EnemyManager>(e =>
+        {
+            e.enabled = false;
+            e.Enemyies = new[] { straight, homing, beams, spikes, mines };
+            e.Damage = new[] { 10, 10, 5, 10, 20 };
+            e.Score = new[] { 5, 10, 5, 5, 10 };
+            e.ExploDamageRef = Obj("ExplosionDamage", null, false);
+            e.ExploScoreRef = Obj("ExplosionScore", null, false);
+            e.ExploShieldRef = Obj("ExplosionShield", null, false);
+        });
+
+        // The tank fires homing projectiles while the missile is within FireDistance: with the
+        // tank 40 below and 20 aside, from about z 310 to 490.
+        GameObject tank = Obj("Tank").At(20, 60, 400);
+        GameObject turret = Part("TankTurret", tank), barrel = Part("TankBarrel", turret).At(0, 1, 1);
+        tank.Add<TankAI>(t => { t.Manager = gm; t.IsTank = true; t.Gonbazi = turret; t.Lule = barrel; t.SpawnPlace = Part("TankMuzzle", barrel).At(0, 0, 2); t.Mushak = homer; t.RateOfFire = 5; t.FireDistance = 100; });
+
+        GameObject bullet = Obj("Bullet", null, false, "Bullet");
+        bullet.Add<Collider>();
+        bullet.Add<Bullet>();
+        GameObject dead = Obj("DeadTrigger");
+        dead.Add<Collider>();
+        dead.Add<DeadTrigger>();
+        Obj("Ground", null, true, "Ground").Add<Collider>();
+        return manager;
+    }
+
+    /// <summary>A hit box: EnemyBarkhord with its collider and renderer (tagged Enemy), and its
+    /// explosion child tagged ExploDamage.</summary>
+    static EnemyBarkhord Hit(string name, GameObject parent)
+    {
+        GameObject go = Part(name, parent, true, "Enemy");
+        go.Add<Collider>();
+        go.Add<Renderer>();
+        GameObject explosion = Part(name + "Explosion", go, false, "ExploDamage");
+        return go.Add<EnemyBarkhord>(b => b.ExploDamage = explosion);
+    }
+
+    /// <summary>A target building at height 100, z ahead of the start, named Prefix+"Building":
+    /// its missile template, a following and a ground launcher, the start trigger 200 before it
+    /// and the end trigger 40 before it; the ring building (not vasati) has three planes to fly
+    /// through, the last one IsLast.</summary>
+    static buildingScript Building(string prefix, bool vasati, float z, GameManager gm, GameObject[] targets)
+    {
+        GameObject b = Obj(prefix + "Building").At(0, 100, z);
+        GameObject missile = Part(prefix + "Missile", b, false);
+        missile.Add<MushakMostaghimScript>(m => { m.manager = gm; m.haveTarget = false; m.Speed = 20; m.barkhord = new[] { Hit(prefix + "MissileHit", missile) }; });
+        GameObject follow = Part(prefix + "FollowLauncher", b).At(30, -100, -100);
+        GroundFollowingMislleScript followers = follow.Add<GroundFollowingMislleScript>(g =>
+        {
+            g.manager = gm;
+            g.mushak = missile;
+            g.lunchRate = 2;
+            g.MushakSpawnPlace = Part(prefix + "FollowSpawn", follow).At(0, 5, 0);
+            g.MyMushakPlace = Part(prefix + "FollowTurret", follow);
+        });
+        GameObject ground = Part(prefix + "GroundLauncher", b).At(-30, -100, -150);
+        ground.Add<Collider>();
+        GroundMisleScript grounders = ground.Add<GroundMisleScript>(g => { g.manager = gm; g.mushak = missile; g.lunchRate = 2; g.MushakSpawnPlace = Part(prefix + "GroundSpawn", ground).At(0, 5, 0); g.mushakTarget = targets; });
+
+        GameObject[] planes = vasati ? new GameObject[0] : Many(3, i =>
+        {
+            GameObject p = Part(prefix + "Plane" + (i + 1), b).At(0, 0, -30 + 15 * i);
+            p.Add<Collider>();
+            p.Add<EachPlaneTriggerScript>(e => e.IsLast = i == 2);
+            return p;
+        });
+        buildingScript building = b.Add<buildingScript>(s =>
+        {
+            s.IsVasati = vasati;
+            s.Mushak = missile;
+            s.MushakPlace = Part(prefix + "MissilePlace", b).At(0, 10, -20);
+            s.DestroyPlace = Part(prefix + "DestroyPlace", b);
+            s.rateOfFire = 2;
+            s.ExplodeParticles = new[] { Part(prefix + "Explosion", b, false) };
+            s.SalemBuildings = new[] { Part(prefix + "Intact", b) };
+            s.DestroyBuildings = new[] { Part(prefix + "Ruins", b, false) };
+            s.StartAttackObjsD = new[] { followers };
+            s.StartAttackObjs = new[] { grounders };
+            s.MustGoInsidePlanes = planes;
+            s.MyBuildAnim = b.Add<Animator>();
+            s.CamPlace = Part(prefix + "CamPlace", b).At(40, 20, -60);
+            s.StartPoint = Part(prefix + "StartPoint", b).At(0, 0, -60);
+            s.EnemyToAdd = new EnMgrScript[0];
+            s.EnemyToEnable = new GameObject[0];
+        });
+        foreach (GameObject p in planes) p.GetComponent<EachPlaneTriggerScript>().MyBuilding = building;
+
+        GameObject start = Part(prefix + "StartTrigger", b).At(0, 0, -200);
+        start.Add<Collider>();
+        start.Add<StartBuildingAttackTrigger>(t => t.MyBuilding = building);
+        GameObject end = Part(prefix + "EndTrigger", b).At(0, 0, -40);
+        end.Add<Collider>();
+        end.Add<EndBuildingTriger>(t => { t.MyBuilding = building; t.Isvasati = vasati; });
+        return building;
+    }
+
+    /// <summary>The four quick-time games on one object with the manager; their buttons are
+    /// inactive until a game shows them.</summary>
+    static QTEManager Qte()
+    {
+        GameObject q = Obj("QTE");
+        GameObject[] Buttons(string name, int count) { return Many(count, i => Button(name + (i + 1), q, false)); }
+        GameObject trail = Host.Prefab(Obj("SwipeTrail")); // cloned at the touch, never activated by the script
+        QTEManager manager = q.Add<QTEManager>();
+        manager.QuickStatic = q.Add<QteQuickStatic>(x => { x.QuickBtns = Buttons("QuickStaticButton", 3); x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.QuickDynamic = q.Add<QteQuickDynamic>(x => { x.QuickBtns = Buttons("QuickDynamicButton", 3); x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.HideAndSeek = q.Add<QteHideAndSeek>(x => { x.QuickBtns = Buttons("HideSeekButton", 4); x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.swipeQte = q.Add<QteSwipe>(x =>
+        {
+            x.QuickBtns = Many(2, i =>
+            {
+                GameObject b = Button("SwipeTarget" + (i + 1), q, false);
+                b.Add<swipeData>(s => { s.isHorizontal = i == 0; s.isVertical = i == 1; });
+                return b;
+            });
+            x.counterTarget = 3;
+            x.rateOfPress = 3;
+            x.BaseTrail = trail;
+        });
+        return manager;
+    }
+
+    /// <summary>The radar strip (0.8 long) mapping the level (2000 long) with a marker per
+    /// target building and one for the player; shown by GameManager after the intro.</summary>
+    static GameObject Radar(GameObject rig, GameObject ring, GameObject large)
+    {
+        GameObject radar = Obj("Radar", null, false);
+        radar.Add<RadarScript>(r =>
+        {
+            r.Targets = new List<GameObject> { ring, large };
+            r.player = rig;
+            r.StartLevel = Obj("LevelStart").At(0, 100, 0);
+            r.EndLevel = Obj("LevelEnd").At(0, 100, 2000);
+            r.RadarTargets = new List<GameObject>();
+            r.RadarStartLevel = Part("RadarStart", radar).At(0, -0.4f, 0);
+            r.RadarEndLevel = Part("RadarEnd", radar).At(0, 0.4f, 0);
+            r.Radarplayer = Part("RadarPlayer", radar).At(0, -0.4f, 0);
+            r.ActiveTargetRef = Part("RadarTarget", radar, false).At(0, -0.4f, 0);
+            r.GoInsideTweenPosition = Tw<TweenPosition>("RadarInside", radar);
+            r.GoOutSideTweenPosition = Tw<TweenPosition>("RadarOutside", radar);
+        });
+        return radar;
+    }
+
+    /// <summary>Clouds, trees and city blocks under the scenery object dataManager activates
+    /// (they read the graphics quality); the ground section, windmill, blinking light and the
+    /// scene enabler are up from the load.</summary>
+    static cloudSystemScript Scenery(GameObject scenery, GameManager gm, GameObject[] cloudSpawns)
+    {
+        GameObject clouds = Part("CloudSystem", scenery);
+        cloudSystemScript system = clouds.Add<cloudSystemScript>(c => { c.manager = gm; c.SpawnPlace = cloudSpawns; c.abr = Many(2, i => Part("Cloud" + (i + 1), clouds, false)); });
+        GameObject trees = Part("Trees", scenery);
+        Many(6, i => Part("Tree" + (i + 1), trees, false));
+        trees.Add<TreeManager>();
+        GameObject city = Part("CityBlock", scenery);
+        Many(6, i => { GameObject b = Part("CityBuilding" + (i + 1), city, false); b.Add<Renderer>(); return b; });
+        city.Add<BuildingRandomizer>(b => { b.MyColors = new[] { Color.white, Color.yellow }; b.DiffDetail = new[] { new Texture2D() }; });
+
+        // Shown while the rig is within 900 ahead of it, hidden for good 400 after passing it.
+        GameObject section = Obj("GroundSection").At(0, 0, 500);
+        section.Add<GroundCullingScript>(g => g.MyObjects = Part("GroundSectionObjects", section));
+        Obj("Windmill").At(-60, 0, 300).Add<SlowRotate>(r => { r.MinRotateSpeed = -60; r.MaxRotateSpeed = 60; });
+        GameObject blink = Obj("BlinkLight").At(60, 0, 300);
+        blink.Add<Light>();
+        blink.Add<CheshmakZanLightScript>();
+        Obj("SceneEnabler").Add<EnableScene>(e => e.Scene = Obj("CityScene", null, false));
+        return system;
+    }
+}
