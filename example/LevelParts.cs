@@ -53,11 +53,11 @@ public static partial class Scenes
     static PauseManager PauseMenu(GameManager gm, dataManager data, SoundManager sm, GameObject turbo, GameObject slow)
     {
         GameObject go = Obj("PauseManager");
-        GameObject panel = Part("PauseMenu", go);
-        gm.PauseNormal = Part("PauseNormal", panel);
-        gm.PauseDead = Part("PauseDead", panel, false);
-        gm.CharkhdandeAbi = Part("GearBlue", panel);
-        gm.CharkhdandeGhermez = Part("GearRed", panel, false);
+        GameObject panel = Obj("PauseMenu", go);
+        gm.PauseNormal = Obj("PauseNormal", panel);
+        gm.PauseDead = Obj("PauseDead", panel, false);
+        gm.CharkhdandeAbi = Obj("GearBlue", panel);
+        gm.CharkhdandeGhermez = Obj("GearRed", panel, false);
         return go.Add<PauseManager>(p =>
         {
             p.manager = gm;
@@ -84,13 +84,13 @@ public static partial class Scenes
             p.PlayBtn = Button("ResumeButton", panel);
             p.Menubtn = Button("MenuButton", panel);
             p.resetBtn = Button("ResetButton", panel);
-            p.GameOverText = Part("GameOverText", panel, false);
+            p.GameOverText = Obj("GameOverText", panel, false);
             p.MusicVolum = Slider("MusicSlider", panel);
             p.EffectVolum = Slider("EffectSlider", panel);
             p.DialogVolum = Slider("DialogSlider", panel);
-            p.AccInd = Part("AccInd", panel, false);
-            p.FingerInd = Part("FingerInd", panel, false);
-            p.JoyInd = Part("JoyInd", panel, false);
+            p.AccInd = Obj("AccInd", panel, false);
+            p.FingerInd = Obj("FingerInd", panel, false);
+            p.JoyInd = Obj("JoyInd", panel, false);
         });
     }
 
@@ -102,7 +102,7 @@ public static partial class Scenes
         EnMgrScript Launcher(string name, float rate, GameObject[] at)
         {
             // The first volley comes 2 x rate after StartLunch.
-            return Part(name, rig).Add<EnMgrScript>(e => { e.manager = gm; e.lunchRate = rate; e.MushakSpawnPlace = at; e.mushakTarget = targets; });
+            return Obj(name, rig).Add<EnMgrScript>(e => { e.manager = gm; e.lunchRate = rate; e.MushakSpawnPlace = at; e.mushakTarget = targets; });
         }
         void Launches(EnMgrScript launcher, GameObject template)
         {
@@ -111,16 +111,16 @@ public static partial class Scenes
         }
 
         EnMgrScript straight = Launcher("StraightLauncher", 3, spawns);
-        GameObject shot = Part("StraightProjectile", straight.gameObject, false);
+        GameObject shot = Obj("StraightProjectile", straight.gameObject, false);
         shot.Add<MushakMostaghimScript>(m => { m.manager = gm; m.EnemyManager = straight; m.Speed = 20; m.barkhord = new[] { Hit("StraightHit", shot) }; });
         Launches(straight, shot);
 
         // Homing: also what the tank fires; its trail drops short-lived colliders.
         EnMgrScript homing = Launcher("HomingLauncher", 4, spawns);
-        GameObject homer = Part("HomingProjectile", homing.gameObject, false);
+        GameObject homer = Obj("HomingProjectile", homing.gameObject, false);
         homer.Add<MushakDonbalKonande>(m => { m.EnemyManager = homing; m.barkhord = new[] { Hit("HomingHit", homer) }; });
-        GameObject trail = Part("HomingTrail", homer).At(0, 0, -1);
-        GameObject trailBox = Part("HomingTrailCollider", trail, false);
+        GameObject trail = Obj("HomingTrail", homer).At(0, 0, -1);
+        GameObject trailBox = Obj("HomingTrailCollider", trail, false);
         trailBox.Add<Collider>();
         trailBox.Add<TrailColiderDead>();
         trail.Add<TrailBuildingColider>(t => { t.tr = trail.Add<TrailRenderer>(); t.MyCol = trailBox; t.ColPar = homer; });
@@ -129,19 +129,19 @@ public static partial class Scenes
         // Electric beam between two points (two or fewer: a static beam whose second point's
         // collider is on; the beam turns with SlowRotate).
         EnMgrScript beams = Launcher("BeamLauncher", 6, spawns);
-        GameObject beam = Part("ElectricBeam", beams.gameObject, false);
+        GameObject beam = Obj("ElectricBeam", beams.gameObject, false);
         beam.Add<SlowRotate>(r => { r.MinRotateSpeed = -60; r.MaxRotateSpeed = 60; });
-        GameObject beamHit = Part("BeamExplosion", beam, false), beamShield = Part("BeamShieldHit", beam, false);
+        GameObject beamHit = Obj("BeamExplosion", beam, false), beamShield = Obj("BeamShieldHit", beam, false);
         GameObject[] ends = Many(2, i =>
         {
-            GameObject e = Part(i == 0 ? "BeamStart" : "BeamEnd", beam).At(-10 + 20 * i, 0, 0);
+            GameObject e = Obj(i == 0 ? "BeamStart" : "BeamEnd", beam).At(-10 + 20 * i, 0, 0);
             e.Add<Collider>();
             e.Add<beamElectricColiderBarkhord>(b => { b.ExploDamage = beamHit; b.ExploShield = beamShield; });
             return e;
         });
-        GameObject beamTrail = Part("BeamTrail", beam);
+        GameObject beamTrail = Obj("BeamTrail", beam);
         beamTrail.Add<TrailRenderer>();
-        GameObject beamLight = Part("BeamLight", beam, false);
+        GameObject beamLight = Obj("BeamLight", beam, false);
         beamLight.Add<Light>();
         beam.Add<ElectricBeamScript>(e => { e.manager = gm; e.EnemyManager = beams; e.TargetPlace = ends; e.Trail = beamTrail; e.LightVasat = beamLight; e.barkhord = new EnemyBarkhord[0]; });
         Launches(beams, beam);
@@ -150,10 +150,10 @@ public static partial class Scenes
         // the rig, and grows its spikes while the missile is within Distance. Under EnemyParent
         // (not a launcher) they keep their hit boxes' own damage and score.
         EnMgrScript spikes = Launcher("SpikeLauncher", 5, spawns);
-        GameObject spiky = Part("Spikes", spikes.gameObject, false).At(0, 0, 100);
+        GameObject spiky = Obj("Spikes", spikes.gameObject, false).At(0, 0, 100);
         GameObject[] blades = Many(2, i =>
         {
-            GameObject b = Part("Spike" + (i + 1), spiky).At(-3 + 6 * i, 0, 0);
+            GameObject b = Obj("Spike" + (i + 1), spiky).At(-3 + 6 * i, 0, 0);
             b.transform.localScale = Vector3.zero;
             EnemyBarkhord hit = Hit("Spike" + (i + 1) + "Hit", b);
             hit.damage = 10;
@@ -166,27 +166,27 @@ public static partial class Scenes
         // Mine: MinePlace puts it on a mine spawn place; lit and spiked within FirstDistance,
         // exploding within SecoundDistance or when its inner trigger is entered.
         EnMgrScript mines = Launcher("MineLauncher", 5, mineSpawns);
-        GameObject mine = Part("Mine", mines.gameObject, false);
+        GameObject mine = Obj("Mine", mines.gameObject, false);
         mine.Add<MinePlace>(p => p.MyEnemyManager = mines);
-        GameObject shell = Part("MineShell", mine);
+        GameObject shell = Obj("MineShell", mine);
         Renderer lights = shell.Add<Renderer>(r => r.sharedMaterials = new[] { new Material(), new Material() });
-        GameObject mineLight = Part("MineLight", mine);
+        GameObject mineLight = Obj("MineLight", mine);
         MineManager mm = mine.Add<MineManager>(m =>
         {
             m.Manager = gm;
             m.MyRotation = mine.Add<SlowRotate>(r => r.HasRandomSpeed = true);
-            m.ShakhakHa = Part("MineSpikes", mine);
+            m.ShakhakHa = Obj("MineSpikes", mine);
             m.MyLights = new[] { mineLight.Add<Light>() };
             m.LightsGhab = lights;
             m.RefMat = new Material();
             m.FirstDistance = 40;
             m.SecoundDistance = 5;
-            m.ExploDamage = Part("MineExplosion", mine, false);
-            m.ExploShield = Part("MineShieldHit", mine, false);
+            m.ExploDamage = Obj("MineExplosion", mine, false);
+            m.ExploShield = Obj("MineShieldHit", mine, false);
             m.MyEnemyManager = mines;
             m.barkhord = new List<EnemyBarkhord>();
         });
-        GameObject outer = Part("MineTriggerOuter", mine), inner = Part("MineTriggerInner", mine);
+        GameObject outer = Obj("MineTriggerOuter", mine), inner = Obj("MineTriggerInner", mine);
         outer.Add<Collider>();
         outer.Add<MineTriggerKhareji>(t => t.Mine = mm);
         inner.Add<Collider>();
@@ -208,8 +208,8 @@ public static partial class Scenes
         // The tank fires homing projectiles while the missile is within FireDistance: with the
         // tank 40 below and 20 aside, from about z 310 to 490.
         GameObject tank = Obj("Tank").At(20, 60, 400);
-        GameObject turret = Part("TankTurret", tank), barrel = Part("TankBarrel", turret).At(0, 1, 1);
-        tank.Add<TankAI>(t => { t.Manager = gm; t.IsTank = true; t.Gonbazi = turret; t.Lule = barrel; t.SpawnPlace = Part("TankMuzzle", barrel).At(0, 0, 2); t.Mushak = homer; t.RateOfFire = 5; t.FireDistance = 100; });
+        GameObject turret = Obj("TankTurret", tank), barrel = Obj("TankBarrel", turret).At(0, 1, 1);
+        tank.Add<TankAI>(t => { t.Manager = gm; t.IsTank = true; t.Gonbazi = turret; t.Lule = barrel; t.SpawnPlace = Obj("TankMuzzle", barrel).At(0, 0, 2); t.Mushak = homer; t.RateOfFire = 5; t.FireDistance = 100; });
 
         GameObject bullet = Obj("Bullet", null, false, "Bullet");
         bullet.Add<Collider>();
@@ -225,10 +225,10 @@ public static partial class Scenes
     /// explosion child tagged ExploDamage.</summary>
     static EnemyBarkhord Hit(string name, GameObject parent)
     {
-        GameObject go = Part(name, parent, true, "Enemy");
+        GameObject go = Obj(name, parent, true, "Enemy");
         go.Add<Collider>();
         go.Add<Renderer>();
-        GameObject explosion = Part(name + "Explosion", go, false, "ExploDamage");
+        GameObject explosion = Obj(name + "Explosion", go, false, "ExploDamage");
         return go.Add<EnemyBarkhord>(b => b.ExploDamage = explosion);
     }
 
@@ -239,24 +239,24 @@ public static partial class Scenes
     static buildingScript Building(string prefix, bool vasati, float z, GameManager gm, GameObject[] targets)
     {
         GameObject b = Obj(prefix + "Building").At(0, 100, z);
-        GameObject missile = Part(prefix + "Missile", b, false);
+        GameObject missile = Obj(prefix + "Missile", b, false);
         missile.Add<MushakMostaghimScript>(m => { m.manager = gm; m.haveTarget = false; m.Speed = 20; m.barkhord = new[] { Hit(prefix + "MissileHit", missile) }; });
-        GameObject follow = Part(prefix + "FollowLauncher", b).At(30, -100, -100);
+        GameObject follow = Obj(prefix + "FollowLauncher", b).At(30, -100, -100);
         GroundFollowingMislleScript followers = follow.Add<GroundFollowingMislleScript>(g =>
         {
             g.manager = gm;
             g.mushak = missile;
             g.lunchRate = 2;
-            g.MushakSpawnPlace = Part(prefix + "FollowSpawn", follow).At(0, 5, 0);
-            g.MyMushakPlace = Part(prefix + "FollowTurret", follow);
+            g.MushakSpawnPlace = Obj(prefix + "FollowSpawn", follow).At(0, 5, 0);
+            g.MyMushakPlace = Obj(prefix + "FollowTurret", follow);
         });
-        GameObject ground = Part(prefix + "GroundLauncher", b).At(-30, -100, -150);
+        GameObject ground = Obj(prefix + "GroundLauncher", b).At(-30, -100, -150);
         ground.Add<Collider>();
-        GroundMisleScript grounders = ground.Add<GroundMisleScript>(g => { g.manager = gm; g.mushak = missile; g.lunchRate = 2; g.MushakSpawnPlace = Part(prefix + "GroundSpawn", ground).At(0, 5, 0); g.mushakTarget = targets; });
+        GroundMisleScript grounders = ground.Add<GroundMisleScript>(g => { g.manager = gm; g.mushak = missile; g.lunchRate = 2; g.MushakSpawnPlace = Obj(prefix + "GroundSpawn", ground).At(0, 5, 0); g.mushakTarget = targets; });
 
         GameObject[] planes = vasati ? new GameObject[0] : Many(3, i =>
         {
-            GameObject p = Part(prefix + "Plane" + (i + 1), b).At(0, 0, -30 + 15 * i);
+            GameObject p = Obj(prefix + "Plane" + (i + 1), b).At(0, 0, -30 + 15 * i);
             p.Add<Collider>();
             p.Add<EachPlaneTriggerScript>(e => e.IsLast = i == 2);
             return p;
@@ -265,27 +265,27 @@ public static partial class Scenes
         {
             s.IsVasati = vasati;
             s.Mushak = missile;
-            s.MushakPlace = Part(prefix + "MissilePlace", b).At(0, 10, -20);
-            s.DestroyPlace = Part(prefix + "DestroyPlace", b);
+            s.MushakPlace = Obj(prefix + "MissilePlace", b).At(0, 10, -20);
+            s.DestroyPlace = Obj(prefix + "DestroyPlace", b);
             s.rateOfFire = 2;
-            s.ExplodeParticles = new[] { Part(prefix + "Explosion", b, false) };
-            s.SalemBuildings = new[] { Part(prefix + "Intact", b) };
-            s.DestroyBuildings = new[] { Part(prefix + "Ruins", b, false) };
+            s.ExplodeParticles = new[] { Obj(prefix + "Explosion", b, false) };
+            s.SalemBuildings = new[] { Obj(prefix + "Intact", b) };
+            s.DestroyBuildings = new[] { Obj(prefix + "Ruins", b, false) };
             s.StartAttackObjsD = new[] { followers };
             s.StartAttackObjs = new[] { grounders };
             s.MustGoInsidePlanes = planes;
             s.MyBuildAnim = b.Add<Animator>();
-            s.CamPlace = Part(prefix + "CamPlace", b).At(40, 20, -60);
-            s.StartPoint = Part(prefix + "StartPoint", b).At(0, 0, -60);
+            s.CamPlace = Obj(prefix + "CamPlace", b).At(40, 20, -60);
+            s.StartPoint = Obj(prefix + "StartPoint", b).At(0, 0, -60);
             s.EnemyToAdd = new EnMgrScript[0];
             s.EnemyToEnable = new GameObject[0];
         });
         foreach (GameObject p in planes) p.GetComponent<EachPlaneTriggerScript>().MyBuilding = building;
 
-        GameObject start = Part(prefix + "StartTrigger", b).At(0, 0, -200);
+        GameObject start = Obj(prefix + "StartTrigger", b).At(0, 0, -200);
         start.Add<Collider>();
         start.Add<StartBuildingAttackTrigger>(t => t.MyBuilding = building);
-        GameObject end = Part(prefix + "EndTrigger", b).At(0, 0, -40);
+        GameObject end = Obj(prefix + "EndTrigger", b).At(0, 0, -40);
         end.Add<Collider>();
         end.Add<EndBuildingTriger>(t => { t.MyBuilding = building; t.Isvasati = vasati; });
         return building;
@@ -329,10 +329,10 @@ public static partial class Scenes
             r.StartLevel = Obj("LevelStart").At(0, 100, 0);
             r.EndLevel = Obj("LevelEnd").At(0, 100, 2000);
             r.RadarTargets = new List<GameObject>();
-            r.RadarStartLevel = Part("RadarStart", radar).At(0, -0.4f, 0);
-            r.RadarEndLevel = Part("RadarEnd", radar).At(0, 0.4f, 0);
-            r.Radarplayer = Part("RadarPlayer", radar).At(0, -0.4f, 0);
-            r.ActiveTargetRef = Part("RadarTarget", radar, false).At(0, -0.4f, 0);
+            r.RadarStartLevel = Obj("RadarStart", radar).At(0, -0.4f, 0);
+            r.RadarEndLevel = Obj("RadarEnd", radar).At(0, 0.4f, 0);
+            r.Radarplayer = Obj("RadarPlayer", radar).At(0, -0.4f, 0);
+            r.ActiveTargetRef = Obj("RadarTarget", radar, false).At(0, -0.4f, 0);
             r.GoInsideTweenPosition = Tw<TweenPosition>("RadarInside", radar);
             r.GoOutSideTweenPosition = Tw<TweenPosition>("RadarOutside", radar);
         });
@@ -344,18 +344,18 @@ public static partial class Scenes
     /// scene enabler are up from the load.</summary>
     static cloudSystemScript Scenery(GameObject scenery, GameManager gm, GameObject[] cloudSpawns)
     {
-        GameObject clouds = Part("CloudSystem", scenery);
-        cloudSystemScript system = clouds.Add<cloudSystemScript>(c => { c.manager = gm; c.SpawnPlace = cloudSpawns; c.abr = Many(2, i => Part("Cloud" + (i + 1), clouds, false)); });
-        GameObject trees = Part("Trees", scenery);
-        Many(6, i => Part("Tree" + (i + 1), trees, false));
+        GameObject clouds = Obj("CloudSystem", scenery);
+        cloudSystemScript system = clouds.Add<cloudSystemScript>(c => { c.manager = gm; c.SpawnPlace = cloudSpawns; c.abr = Many(2, i => Obj("Cloud" + (i + 1), clouds, false)); });
+        GameObject trees = Obj("Trees", scenery);
+        Many(6, i => Obj("Tree" + (i + 1), trees, false));
         trees.Add<TreeManager>();
-        GameObject city = Part("CityBlock", scenery);
-        Many(6, i => { GameObject b = Part("CityBuilding" + (i + 1), city, false); b.Add<Renderer>(); return b; });
+        GameObject city = Obj("CityBlock", scenery);
+        Many(6, i => { GameObject b = Obj("CityBuilding" + (i + 1), city, false); b.Add<Renderer>(); return b; });
         city.Add<BuildingRandomizer>(b => { b.MyColors = new[] { Color.white, Color.yellow }; b.DiffDetail = new[] { new Texture2D() }; });
 
         // Shown while the rig is within 900 ahead of it, hidden for good 400 after passing it.
         GameObject section = Obj("GroundSection").At(0, 0, 500);
-        section.Add<GroundCullingScript>(g => g.MyObjects = Part("GroundSectionObjects", section));
+        section.Add<GroundCullingScript>(g => g.MyObjects = Obj("GroundSectionObjects", section));
         Obj("Windmill").At(-60, 0, 300).Add<SlowRotate>(r => { r.MinRotateSpeed = -60; r.MaxRotateSpeed = 60; });
         GameObject blink = Obj("BlinkLight").At(60, 0, 300);
         blink.Add<Light>();

@@ -21,7 +21,7 @@ public static partial class Scenes
         gm.SoundMgr = sm;
 
         // The camera rides behind the missile; CamShakeGalnerex returns it to Pos/Rot.
-        GameObject cam = Part("MainCamera", rig, true, "MainCamera").At(0, 5, -20);
+        GameObject cam = Obj("MainCamera", rig, true, "MainCamera").At(0, 5, -20);
         cam.Add<Camera>();
         cam.Add<FastBloom>();
         cam.Add<CameraMotionBlur>(c => c.enabled = false);
@@ -53,18 +53,18 @@ public static partial class Scenes
         // Where things appear, ahead of the rig (x -15..15, 150 ahead), and the points straight
         // projectiles aim at, beside the missile. Mines lie 20 off the flight line: their spikes
         // grow as the missile passes (FirstDistance 40), they blow only when steered into (5).
-        GameObject[] enemySpawns = Many(3, i => Part("EnemySpawn" + (i + 1), rig).At(-15 + 15 * i, 0, 150));
-        GameObject[] enemyTargets = Many(2, i => Part("EnemyTarget" + (i + 1), rig).At(-10 + 20 * i, 0, 0));
-        GameObject[] mineSpawns = Many(2, i => Part("MineSpawn" + (i + 1), rig).At(-20 + 40 * i, 0, 120));
-        GameObject[] pickupSpawns = Many(3, i => Part("PickupSpawn" + (i + 1), rig).At(-10 + 10 * i, 0, 150));
-        GameObject[] cloudSpawns = Many(2, i => Part("CloudSpawn" + (i + 1), rig).At(-40 + 80 * i, 20, 300));
+        GameObject[] enemySpawns = Many(3, i => Obj("EnemySpawn" + (i + 1), rig).At(-15 + 15 * i, 0, 150));
+        GameObject[] enemyTargets = Many(2, i => Obj("EnemyTarget" + (i + 1), rig).At(-10 + 20 * i, 0, 0));
+        GameObject[] mineSpawns = Many(2, i => Obj("MineSpawn" + (i + 1), rig).At(-20 + 40 * i, 0, 120));
+        GameObject[] pickupSpawns = Many(3, i => Obj("PickupSpawn" + (i + 1), rig).At(-10 + 10 * i, 0, 150));
+        GameObject[] cloudSpawns = Many(2, i => Obj("CloudSpawn" + (i + 1), rig).At(-40 + 80 * i, 20, 300));
 
         // Leaving the dead zone twice kills (active after the intro, moves with the rig).
-        GameObject deadZone = Part("DeadZone", rig, false);
+        GameObject deadZone = Obj("DeadZone", rig, false);
         deadZone.Add<Collider>();
         deadZone.Add<DeadZoneTrigger>(d => d.Manager = gm);
         gm.DeadPlane = deadZone;
-        GameObject point = Part("PointCollider", rig).At(0, 0, -5);
+        GameObject point = Obj("PointCollider", rig).At(0, 0, -5);
         point.Add<Collider>();
         point.Add<pointColiderScript>(p => p.manager = gm);
 
@@ -89,7 +89,7 @@ public static partial class Scenes
                 c.IsHealth = i == 1;
                 c.IsShield = i == 2;
                 c.SpawnPlace = pickupSpawns;
-                c.MyParticle = Part(kinds[i] + "PickupParticle", p, false);
+                c.MyParticle = Obj(kinds[i] + "PickupParticle", p, false);
                 c.MyAnim = p.Add<Animator>();
             });
             return p;
@@ -101,17 +101,17 @@ public static partial class Scenes
         main.Tween<TweenAlpha>();
         gm.MainGui = main;
         Button("BtnPause", main);
-        gm.HealthUI = Part("HealthBar", main).Add<UISlider>();
+        gm.HealthUI = Obj("HealthBar", main).Add<UISlider>();
         gm.ScoreUI = Label("ScoreLabel", main);
         gm.TestLable = Label("TestLabel", main);
-        gm.LifeGui = Part("LifeGui", main);
-        gm.DeadGui = Part("DeadGui", main, false);
+        gm.LifeGui = Obj("LifeGui", main);
+        gm.DeadGui = Obj("DeadGui", main, false);
         gm.lblMaxLife = Label("MaxLifeLabel", gm.LifeGui);
         gm.lblLifeCount = Label("LifeCountLabel", gm.LifeGui);
         gm.lblMaxTarget = Label("MaxTargetLabel", main);
         gm.lbltargetCount = Label("TargetCountLabel", main);
         gm.lblBackTolifePrice = Label("BackToLifeCost", main);
-        gm.HalgheCounter = Part("RingCounter", main);
+        gm.HalgheCounter = Obj("RingCounter", main);
         gm.HalgheCounter.Tween<TweenPosition>();
         gm.TotalHalghe = Label("RingTotal", gm.HalgheCounter);
         gm.MyHalghe = Label("RingCount", gm.HalgheCounter);
@@ -131,7 +131,7 @@ public static partial class Scenes
         // Back to life: a ring of 90 copies of Ind, one every seed frames (1: 1.8 s), then the
         // dead menu.
         GameObject life = Obj("BackToLifeWin", null, false);
-        life.Add<BackToLifeLoadingScript>(b => { b.Ind = Part("BackToLifeInd", life, false); b.Objs = new List<GameObject>(); b.seed = 1; b.price = Label("BackToLifePrice", life); });
+        life.Add<BackToLifeLoadingScript>(b => { b.Ind = Obj("BackToLifeInd", life, false); b.Objs = new List<GameObject>(); b.seed = 1; b.price = Label("BackToLifePrice", life); });
         gm.BackToLifeWin = life;
 
         // End of level: the window, three stars, perfect, the tally and the three buttons.
@@ -139,10 +139,10 @@ public static partial class Scenes
         end.Tween<TweenPosition>();
         end.Tween<TweenScale>();
         gm.EndLevelGui = end;
-        gm.Starts = Many(3, i => { GameObject s = Part("Star" + (i + 1), end); s.Tween<TweenPosition>(); s.Tween<TweenScale>(); return s; });
+        gm.Starts = Many(3, i => { GameObject s = Obj("Star" + (i + 1), end); s.Tween<TweenPosition>(); s.Tween<TweenScale>(); return s; });
         gm.StarParticles = new GameObject[0];
-        gm.DoreParticles = new[] { Part("EndFirework", end, false) };
-        gm.PrefectGUI = Part("Perfect", end);
+        gm.DoreParticles = new[] { Obj("EndFirework", end, false) };
+        gm.PrefectGUI = Obj("Perfect", end);
         gm.PrefectGUI.Tween<TweenPosition>();
         gm.PrefectGUI.Tween<TweenScale>();
         gm.lblLastScore = Label("LastScore", end);
@@ -186,11 +186,11 @@ public static partial class Scenes
     /// shield, target point and camera slots.</summary>
     static GameObject Missile(string name, GameObject rig, ControllManager cm, SoundManager sm)
     {
-        GameObject m = Part(name, rig, false, "Player");
+        GameObject m = Obj(name, rig, false, "Player");
         m.Add<Collider>();
-        GameObject shield = Part(name + "Shield", m, false);
+        GameObject shield = Obj(name + "Shield", m, false);
         shield.Add<Animator>();
-        GameObject target = Part(name + "Target", m).At(0, 0, 2);
+        GameObject target = Obj(name + "Target", m).At(0, 0, 2);
         target.Add<Collider>();
         target.Add<TargetTriggerScript>();
         m.Add<MushakController>(c =>
@@ -198,12 +198,12 @@ public static partial class Scenes
             c.MyController = cm;
             c.MushakName = name;
             c.SoundMgr = sm;
-            c.AtishParticle = Part(name + "Fire", m).Add<ParticleSystem>();
-            c.SmokeParticle = Part(name + "Smoke", m).Add<ParticleSystem>();
-            c.TurboParticle = Part(name + "TurboFire", m, false).Add<ParticleSystem>();
+            c.AtishParticle = Obj(name + "Fire", m).Add<ParticleSystem>();
+            c.SmokeParticle = Obj(name + "Smoke", m).Add<ParticleSystem>();
+            c.TurboParticle = Obj(name + "TurboFire", m, false).Add<ParticleSystem>();
             c.ShieldObj = shield;
             c.Target = target;
-            c.MyCams = new[] { Part(name + "Cam1", m).At(0, 2, -8), Part(name + "Cam2", m, false).At(0, 1, -3) };
+            c.MyCams = new[] { Obj(name + "Cam1", m).At(0, 2, -8), Obj(name + "Cam2", m, false).At(0, 1, -3) };
         });
         return m;
     }
@@ -211,7 +211,7 @@ public static partial class Scenes
     /// <summary>One of the three controllers on the controller object, with its own joystick.</summary>
     static T Controls<T>(GameObject controller, string joystick, GameObject cam) where T : JoyController
     {
-        EasyJoystick stick = Part(joystick, controller).Add<EasyJoystick>();
+        EasyJoystick stick = Obj(joystick, controller).Add<EasyJoystick>();
         return controller.Add<T>(j =>
         {
             j.MyJoy = stick;
@@ -232,22 +232,15 @@ public static partial class Scenes
     {
         return Many(10, i =>
         {
-            GameObject p = Part(name + (i + 1), parent);
+            GameObject p = Obj(name + (i + 1), parent);
             p.Add<UISprite>();
             p.Tween<TweenAlpha>(0.2f).to = 0;
             return p;
         });
     }
 
-    /// <summary>Obj placed at its parent's origin (Obj keeps the world pose when parenting, and
-    /// the rig and the buildings are not at the origin).</summary>
-    static GameObject Part(string name, GameObject parent, bool active = true, string tag = "Untagged")
-    {
-        return Obj(name, parent, active, tag).At(0, 0, 0);
-    }
-
     static T Tw<T>(string name, GameObject parent, float duration = 0.5f) where T : UITweener
     {
-        return Part(name, parent).Tween<T>(duration);
+        return Obj(name, parent).Tween<T>(duration);
     }
 }

@@ -37,7 +37,8 @@ public static partial class Scenes
         mm.SoundMgr = sm;
         mm.ScoreLabel = Label("ScoreLabel", menu);
         mm.UpgradePage = Obj("UpgradePage", menu, false);
-        mm.MessageBuyScore = Obj("MessageBuyScore", menu, false);
+        mm.MessageBuyScore = Label("MessageBuyScore", menu, "not enough score: buy some").gameObject;
+        mm.MessageBuyScore.SetActive(false);
         mm.MySky = Obj("Sky", menu, false);
         mm.MyLight = Obj("Light", menu);
         mm.LoadPage = Obj("LoadPage", null, false);
@@ -70,7 +71,7 @@ public static partial class Scenes
                 c.ManovrSpeed = manovr[i];
                 c.GameSpeed = speed[i];
                 c.PriceToUnlock = price[i];
-                c.Lock = Obj(Missiles[i] + "Lock", card);
+                c.Lock = Label(Missiles[i] + "Lock", card, "locked").gameObject;
                 c.PriceToUnlockLabel = Label(Missiles[i] + "Price", card);
                 c.ViewBtn = Button(Missiles[i] + "View", card);
                 c.UpgradeBtn = Button(Missiles[i] + "Upgrade", card);
@@ -107,8 +108,8 @@ public static partial class Scenes
                 m.targetCount = 2;
                 m.LifeCount = 3;
                 m.PriceToUnlock = levelPrice[i];
-                m.Stars = Many(3, s => Obj(Levels[i] + "Star" + (s + 1), level, false));
-                m.Lock = Obj(Levels[i] + "Lock", level, false);
+                m.Stars = Many(3, s => { GameObject star = Label(Levels[i] + "Star" + (s + 1), level, "*").gameObject; star.SetActive(false); return star; });
+                m.Lock = Label(Levels[i] + "Lock", level, "locked").gameObject;
                 m.PriceToUnlockLabel = Label(Levels[i] + "Price", level);
             });
             return level;
@@ -116,7 +117,8 @@ public static partial class Scenes
 
         // The shop: one row per upgrade.
         string[] upgrades = { "Health", "MoveSpeed", "ManovrSpeed", "TurboDuration", "TurboPower", "SlowDuration", "CatchHealth", "CatchShield", "CatchTurbo" };
-        GameObject upgradeMessage = Obj("UpgradeMessage", menu, false);
+        GameObject upgradeMessage = Label("UpgradeMessage", menu, "not enough score for this upgrade").gameObject;
+        upgradeMessage.SetActive(false);
         shop.rollingObj = Many(upgrades.Length, i =>
         {
             GameObject row = Item("Upgrade" + upgrades[i], shop.gameObject, shop, i);

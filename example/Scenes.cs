@@ -36,7 +36,11 @@ public static partial class Scenes
     {
         GameObject go = new GameObject(name);
         go.tag = tag;
-        if (parent != null) go.transform.parent = parent.transform;
+        if (parent != null)
+        {
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+        }
         go.SetActive(active);
         return go;
     }

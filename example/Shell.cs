@@ -125,9 +125,9 @@ public class Shell
             var values = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
                 .Where(f => f.FieldType.IsPrimitive || f.FieldType == typeof(string) || f.FieldType.IsEnum || f.FieldType.Namespace == "UnityEngine" && f.FieldType.IsValueType)
                 .Select(f => f.Name + "=" + f.GetValue(c));
-            PropertyInfo on = c.GetType().GetProperty("enabled");
-            if (on != null) values = new[] { "enabled=" + on.GetValue(c) }.Concat(values);
-            if (c is AudioSource a) values = values.Concat(new[] { "isPlaying=" + a.isPlaying, "pitch=" + a.pitch });
+            values = c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .Where(q => q.DeclaringType != typeof(Component) && q.DeclaringType != typeof(UnityEngine.Object) && q.GetIndexParameters().Length == 0 && (q.PropertyType.IsPrimitive || q.PropertyType == typeof(string)))
+                .Select(q => q.Name + "=" + q.GetValue(c)).Concat(values);
             output.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", values));
         }
     }

@@ -27,15 +27,13 @@ namespace ArabicSupport
                 0x0641, 0xFED1, 0x0642, 0xFED5, 0x0643, 0xFED9, 0x0644, 0xFEDD, 0x0645, 0xFEE1, // ف ق ك ل م
                 0x0646, 0xFEE5, 0x0647, 0xFEE9, 0x064A, 0xFEF1,                                 // ن ه ي
                 0x067E, 0xFB56, 0x0686, 0xFB7A, 0x06A9, 0xFB8E, 0x06AF, 0xFB92, 0x06CC, 0xFBFC, // پ چ ک گ ی
-                0x0679, 0xFB66, 0x06A4, 0xFB6A, 0x06BE, 0xFBAA, 0x06C1, 0xFBA6,                 // ٹ ڤ ھ ہ
             };
             // Right-joining letters (never join to the next letter): isolated, final.
             int[] right =
             {
                 0x0622, 0xFE81, 0x0623, 0xFE83, 0x0624, 0xFE85, 0x0625, 0xFE87, 0x0627, 0xFE8D, // آ أ ؤ إ ا
                 0x0629, 0xFE93, 0x062F, 0xFEA9, 0x0630, 0xFEAB, 0x0631, 0xFEAD, 0x0632, 0xFEAF, // ة د ذ ر ز
-                0x0648, 0xFEED, 0x0649, 0xFEEF, 0x0698, 0xFB8A, 0x0671, 0xFB50, 0x06C0, 0xFBA4, // و ى ژ ٱ ۀ
-                0x0688, 0xFB88, 0x0691, 0xFB8C, 0x06BA, 0xFB9E, 0x06D2, 0xFBAE,                 // ڈ ڑ ں ے
+                0x0648, 0xFEED, 0x0649, 0xFEEF, 0x0698, 0xFB8A,                                 // و ى ژ
             };
             for (int i = 0; i < dual.Length; i += 2)
                 forms[(char)dual[i]] = new[] { (char)dual[i + 1], (char)(dual[i + 1] + 1), (char)(dual[i + 1] + 2), (char)(dual[i + 1] + 3) };
@@ -46,10 +44,8 @@ namespace ArabicSupport
             return forms;
         }
 
-        // Bidi classes used for reordering: strong left/right, number, number separators, neutral.
-        private enum Dir { L, R, EN, ES, ET, CS, N }
-
-        private const string Mirrored = "()[]{}<>«»";
+        // Directions for reordering: left-to-right letters, right-to-left letters, digits, neutral.
+        private enum Dir { L, R, EN, N }
 
         public static string Fix(string str)
         {
@@ -66,12 +62,8 @@ namespace ArabicSupport
             for (int i = 0; i < lines.Length; i++)
             {
                 if (i > 0) sb.Append('\n');
-                string line = lines[i];
-                bool cr = line.EndsWith("\r", StringComparison.Ordinal);
-                if (cr) line = line.Substring(0, line.Length - 1);
-                if (HasArabicLetter(line)) FixLine(line, showTashkeel, useHinduNumbers, sb);
-                else sb.Append(useHinduNumbers ? ToHindu(line) : line);
-                if (cr) sb.Append('\r');
+                if (HasArabicLetter(lines[i])) FixLine(lines[i], showTashkeel, useHinduNumbers, sb);
+                else sb.Append(useHinduNumbers ? ToHindu(lines[i]) : lines[i]);
             }
             return sb.ToString();
         }
@@ -91,7 +83,6 @@ namespace ArabicSupport
                     else text[text.Count - 1] += c;
                     continue;
                 }
-                if (c == '\u200C') continue; // zero-width non-joiner: it has already broken the joining
                 char[] f;
                 if (Forms.TryGetValue(c, out f))
                 {
@@ -116,33 +107,15 @@ namespace ArabicSupport
                 dir.Add(Classify(s[i]));
             }
 
-            // 2. Resolve directions (a simplified Unicode bidi algorithm for a right-to-left line).
+            // 2. Latin letters and digits run left to right, with the neutrals between two of them.
             int n = dir.Count;
-            for (int i = 1; i < n - 1; i++) // a single separator between two numbers belongs to them
-                if ((dir[i] == Dir.ES || dir[i] == Dir.CS) && dir[i - 1] == Dir.EN && dir[i + 1] == Dir.EN) dir[i] = Dir.EN;
-            for (int i = 0; i < n; i++)     // terminators (% $ ...) next to a number belong to it
-            {
-                if (dir[i] != Dir.ET) continue;
-                int j = i;
-                while (j < n && dir[j] == Dir.ET) j++;
-                bool number = (i > 0 && dir[i - 1] == Dir.EN) || (j < n && dir[j] == Dir.EN);
-                for (int k = i; k < j; k++) dir[k] = number ? Dir.EN : Dir.N;
-                i = j - 1;
-            }
-            Dir strong = Dir.R;
-            for (int i = 0; i < n; i++)     // leftover separators are neutral; numbers after Latin text join it
-            {
-                if (dir[i] == Dir.ES || dir[i] == Dir.CS) dir[i] = Dir.N;
-                else if (dir[i] == Dir.L || dir[i] == Dir.R) strong = dir[i];
-                else if (dir[i] == Dir.EN && strong == Dir.L) dir[i] = Dir.L;
-            }
             var ltr = new bool[n];
-            for (int i = 0; i < n; i++)     // neutrals between two left-to-right items are left-to-right
+            for (int i = 0; i < n; i++)
             {
                 if (dir[i] != Dir.N) { ltr[i] = dir[i] != Dir.R; continue; }
                 int j = i;
                 while (j < n && dir[j] == Dir.N) j++;
-                bool inLtr = i > 0 && dir[i - 1] == Dir.L && j < n && dir[j] == Dir.L;
+                bool inLtr = i > 0 && ltr[i - 1] && j < n && dir[j] != Dir.R;
                 for (int k = i; k < j; k++) ltr[k] = inLtr;
                 i = j - 1;
             }
@@ -158,13 +131,7 @@ namespace ArabicSupport
                 Array.Reverse(order, i, j - i);
                 i = j - 1;
             }
-            foreach (int idx in order)
-            {
-                string t = text[idx];
-                int m = Mirrored.IndexOf(t[0]);
-                if (!ltr[idx] && m >= 0) t = Mirrored[m ^ 1] + t.Substring(1);
-                output.Append(t);
-            }
+            foreach (int idx in order) output.Append(text[idx]);
         }
 
         // Index of the nearest non-mark character before (step -1) or after (step 1) i, or -1.
@@ -221,9 +188,6 @@ namespace ArabicSupport
             if ((c >= '0' && c <= '9') || (c >= '\u0660' && c <= '\u0669') || (c >= '\u06F0' && c <= '\u06F9')) return Dir.EN;
             if (IsArabicBlock(c)) return Dir.R;
             if (char.IsLetter(c)) return Dir.L;
-            if (c == '+' || c == '-') return Dir.ES;
-            if (c == ',' || c == '.' || c == ':' || c == '/') return Dir.CS;
-            if (c == '#' || c == '%' || c == '\u00B0' || CharUnicodeInfo.GetUnicodeCategory(c) == UnicodeCategory.CurrencySymbol) return Dir.ET;
             return Dir.N;
         }
 
