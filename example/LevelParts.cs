@@ -296,12 +296,18 @@ public static partial class Scenes
     static QTEManager Qte()
     {
         GameObject q = Obj("QTE");
-        GameObject[] Buttons(string name, int count) { return Many(count, i => Button(name + (i + 1), q, false)); }
+        GameObject[] Buttons(string name, int count, System.Action press)
+        {
+            return Many(count, i => { GameObject b = Button(name + (i + 1), q, false); b.Add<UIButton>(u => u.onClick = press); return b; });
+        }
         GameObject trail = Host.Prefab(Obj("SwipeTrail")); // cloned at the touch, never activated by the script
         QTEManager manager = q.Add<QTEManager>();
-        manager.QuickStatic = q.Add<QteQuickStatic>(x => { x.QuickBtns = Buttons("QuickStaticButton", 3); x.counterTarget = 5; x.rateOfPress = 2; });
-        manager.QuickDynamic = q.Add<QteQuickDynamic>(x => { x.QuickBtns = Buttons("QuickDynamicButton", 3); x.counterTarget = 5; x.rateOfPress = 2; });
-        manager.HideAndSeek = q.Add<QteHideAndSeek>(x => { x.QuickBtns = Buttons("HideSeekButton", 4); x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.QuickStatic = q.Add<QteQuickStatic>(x => { x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.QuickStatic.QuickBtns = Buttons("QuickStaticButton", 3, manager.QuickStatic.BtnPressed);
+        manager.QuickDynamic = q.Add<QteQuickDynamic>(x => { x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.QuickDynamic.QuickBtns = Buttons("QuickDynamicButton", 3, manager.QuickDynamic.BtnPressed);
+        manager.HideAndSeek = q.Add<QteHideAndSeek>(x => { x.counterTarget = 5; x.rateOfPress = 2; });
+        manager.HideAndSeek.QuickBtns = Buttons("HideSeekButton", 4, manager.HideAndSeek.BtnPressed);
         manager.swipeQte = q.Add<QteSwipe>(x =>
         {
             x.QuickBtns = Many(2, i =>

@@ -61,7 +61,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
         public Coroutine StartCoroutine(string methodName)
         {
-            return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName), methodName);
+            System.Reflection.MethodInfo m = Engine.Method(GetType(), methodName, 0);
+            return Engine.StartCoroutine(this, m == null ? null : (IEnumerator)m.Invoke(this, null), methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
