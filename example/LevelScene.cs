@@ -128,7 +128,7 @@ public static partial class Scenes
         gm.ExitWin = Obj("ExitWin", null, false);
         gm.ResetWin = Obj("ResetWin", null, false);
 
-        // Back to life: a ring of 90 copies of Ind, one every seed frames (1: 1.8 s), then the
+        // Back to life: a ring of copies of Ind, one every seed frames (1: about 2.4 s), then the
         // dead menu.
         GameObject life = Obj("BackToLifeWin", null, false);
         life.Add<BackToLifeLoadingScript>(b => { b.Ind = Obj("BackToLifeInd", life, false); b.Objs = new List<GameObject>(); b.seed = 1; b.price = Label("BackToLifePrice", life); });
