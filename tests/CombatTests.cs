@@ -5,7 +5,7 @@ using Xunit;
 public class CombatTests : GameTest
 {
     GameManager Gm { get { return Get<GameManager>("GameManager"); } }
-    dataManager Data { get { return Get<dataManager>("GameManager"); } }
+    dataManager MyData { get { return Get<dataManager>("GameManager"); } }
     Dbmanager Db { get { return Get<Dbmanager>("GameManager"); } }
     float Bar { get { return Get<UISlider>("HealthBar").value; } }
 
@@ -98,12 +98,12 @@ public class CombatTests : GameTest
         ElectricBeamScript beam = Get<ElectricBeamScript>("ElectricBeam(Clone)");
         Assert.True(!beam.TargetPlace[0].collider.enabled && beam.TargetPlace[1].collider.enabled);
         Run("enter BeamEnd");
-        Assert.Equal(new[] { 5 }, Data.Damage);
+        Assert.Equal(new[] { 5 }, MyData.Damage);
         Assert.Equal(0.95f, Bar, 3);
-        Assert.True(Gm.MyShake.Shaking && Data.EsabatCount == 1);
+        Assert.True(Gm.MyShake.Shaking && MyData.EsabatCount == 1);
         Run("call GameManager GameManager.CatchedShield 5", "enter BeamEnd");
-        Assert.Equal(new[] { 5, 5 }, Data.Score);
-        Assert.Equal(new[] { 5 }, Data.Damage);
+        Assert.Equal(new[] { 5, 5 }, MyData.Score);
+        Assert.Equal(new[] { 5 }, MyData.Damage);
         // Given more than two places (the scene's beam has two), the next beam cycles them.
         ElectricBeamScript template = Host.Objects.First(g => g.name == "ElectricBeam" && !g.activeSelf).GetComponent<ElectricBeamScript>();
         template.TargetPlace = new[] { template.TargetPlace[0], template.TargetPlace[1], template.TargetPlace[0] };
@@ -138,7 +138,7 @@ public class CombatTests : GameTest
         // Steered 20 aside (tilt, speed 20, for 1 s) it is within 5 at 9.6 s, before its 10 s end.
         Run("tilt " + System.Math.Sign(mine.transform.position.x) + " 0", "wait 0.98", "tilt 0 0", "wait 1.3");
         Assert.True(Find("MineExplosion").activeInHierarchy);
-        Assert.Equal(new[] { mine.Damage }, Data.Damage);
+        Assert.Equal(new[] { mine.Damage }, MyData.Damage);
     }
 
     [Fact]
@@ -147,16 +147,16 @@ public class CombatTests : GameTest
         Fly();
         Run("wait 6.1", "enter StraightHit");
         GameObject first = Find("StraightHit");
-        Assert.Equal(new[] { 10 }, Data.Damage);
+        Assert.Equal(new[] { 10 }, MyData.Damage);
         Assert.Equal(0.9f, Bar, 3);
         Assert.True(Gm.MyShake.Shaking && !first.collider.enabled);
-        Assert.Equal(1, Data.EsabatCount);
+        Assert.Equal(1, MyData.EsabatCount);
         Run("wait 3.1");
         Assert.True(first == null);
         Run("call GameManager GameManager.CatchedShield 5", "enter StraightHit");
-        Assert.Equal(new[] { 5, 10 }, Data.Score);
-        Assert.Equal(new[] { 10 }, Data.Damage);
-        Assert.Equal(2, Data.EsabatCount);
+        Assert.Equal(new[] { 5, 10 }, MyData.Score);
+        Assert.Equal(new[] { 10 }, MyData.Damage);
+        Assert.Equal(2, MyData.EsabatCount);
     }
 
     [Fact]
@@ -164,12 +164,12 @@ public class CombatTests : GameTest
     {
         Fly();
         Run("wait 6.1", "call Bullet GameObject.SetActive true", "enter StraightHit Bullet");
-        Assert.Equal(new[] { 5 }, Data.Score);
-        Assert.Equal(1, Data.JakhaliCount);
+        Assert.Equal(new[] { 5 }, MyData.Score);
+        Assert.Equal(1, MyData.JakhaliCount);
         Assert.Equal("318", Text("ScoreLabel"));
         Run("wait 2", "call TurboManager TurboManager.TurboStart", "enter HomingHit");
-        Assert.Empty(Data.Damage);
-        Assert.Equal(0, Data.EsabatCount);
+        Assert.Empty(MyData.Damage);
+        Assert.Equal(0, MyData.EsabatCount);
         Assert.True(Find("HomingHit").collider.enabled);
     }
 
@@ -224,20 +224,20 @@ public class CombatTests : GameTest
         Spawn("Health");
         Run("enter HealthPickup(Clone)");
         // 15 takes the first 10 away and 5 off the 30.
-        Assert.Equal(new[] { 25 }, Data.Damage);
+        Assert.Equal(new[] { 25 }, MyData.Damage);
         Assert.Equal(0.75f, Bar, 3);
-        int turbo = Data.TurboCount;
+        int turbo = MyData.TurboCount;
         Spawn("Turbo");
         Run("enter TurboPickup(Clone)");
         // Worth 1 (no upgrade), it lights two pieces: CatchedTurbo counts both ends.
-        Assert.Equal(turbo + 2, Data.TurboCount);
+        Assert.Equal(turbo + 2, MyData.TurboCount);
         Spawn("Shield");
         Run("enter ShieldPickup(Clone)", "wait 3.1");
         Spawn("Shield");
         Run("enter ShieldPickup(Clone)", "wait 8");
         Assert.Equal(10f, Gm.ShieldTime);
-        Assert.True(Data.IsShield);
-        Assert.Equal(new[] { 5, 5, 5, 5 }, Data.Score);
+        Assert.True(MyData.IsShield);
+        Assert.Equal(new[] { 5, 5, 5, 5 }, MyData.Score);
     }
 
     [Fact]
@@ -250,7 +250,7 @@ public class CombatTests : GameTest
         Assert.True(Lit("TurboGreen3"));
         // Full at 50 s; the blue pieces light 0.1 s apart.
         Run("wait 37");
-        Assert.Equal(10, Data.TurboCount);
+        Assert.Equal(10, MyData.TurboCount);
         Assert.Equal(1, Db.PlayerTurboFullCount());
         Assert.True(Active("TurboFullButton") && !Active("TurboButton") && Lit("TurboBlue10"));
         // A full gauge runs 10 x 0.3 s.
@@ -264,7 +264,7 @@ public class CombatTests : GameTest
     public void TurboRunsForItsPiecesThenRampsDownAndNeedsTwoPieces()
     {
         Fly();
-        Assert.Equal(2, Data.TurboCount);
+        Assert.Equal(2, MyData.TurboCount);
         Run("call TurboManager TurboManager.TurboStart", "wait 0.3");
         Assert.Equal(80f, Gm.MoveSpeed);
         // Two pieces run 2 x 0.2 s; then 5 off every 0.1 s.
@@ -273,11 +273,11 @@ public class CombatTests : GameTest
         Run("wait 1.6");
         Assert.Equal(12f, Gm.MoveSpeed);
         Assert.False(Gm.IsTurboStart || Lit("TurboGreen1"));
-        Assert.Equal(0, Data.TurboCount);
+        Assert.Equal(0, MyData.TurboCount);
         Run("call TurboManager TurboManager.TurboStart");
         Assert.False(Gm.IsTurboStart);
         Run("wait 5", "call TurboManager TurboManager.TurboStart");
-        Assert.Equal(1, Data.TurboCount);
+        Assert.Equal(1, MyData.TurboCount);
         Assert.False(Gm.IsTurboStart);
     }
 
@@ -287,11 +287,11 @@ public class CombatTests : GameTest
         Load("StartMenu");
         Run("call Database MenuManager.PlayLevel", "wait 3.5");
         Get<TweenPosition>("SlowMotionManager").to = new Vector3(0, 100, 0);
-        Assert.Equal(9, Data.SlowCount);
+        Assert.Equal(9, MyData.SlowCount);
         Assert.True(Lit("Slow9") && !Lit("Slow10"));
         // Its timer counts from the clock's start: the tenth comes once the clock passes 5 s.
         Run("wait 2");
-        Assert.Equal(10, Data.SlowCount);
+        Assert.Equal(10, MyData.SlowCount);
         Assert.Equal(1, Db.PlayerSlowFullCount());
         Assert.Equal(new Vector3(0, 100, 0), Find("SlowMotionManager").transform.localPosition);
     }
@@ -315,7 +315,7 @@ public class CombatTests : GameTest
         // The drain: 0.1 s, then ten pieces of 0.1 s, in scaled time (x 5 real).
         Run("wait 3.5");
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(0, Data.SlowCount);
+        Assert.Equal(0, MyData.SlowCount);
         Assert.Equal(speed, stick.speed);
         Run("wait 1.3");
         Assert.Equal(1f, music.pitch, 2);
@@ -347,7 +347,7 @@ public class CombatTests : GameTest
         Assert.True(Gm.IsDead && !old.activeSelf);
         Assert.Equal("2", Text("LifeCountLabel"));
         Assert.Equal(318, Db.PlayerScoreCount());
-        Assert.Equal(0, Data.TurboCount); // TurboManager's OnPlayerDead
+        Assert.Equal(0, MyData.TurboCount); // TurboManager's OnPlayerDead
         // A new missile after 1 s, flying 2 s later.
         Run("wait 3.1");
         Assert.True(old == null && Gm.insmushak.activeSelf && Gm.insmushak.collider.enabled && !Gm.IsDead);
@@ -427,12 +427,12 @@ public class CombatTests : GameTest
     {
         Fly();
         Run("wait 10.1", "enter MineTriggerInner", "enter MineTriggerInner");
-        Assert.Equal(new[] { 5 }, Data.Damage); // the mine's Damage
+        Assert.Equal(new[] { 5 }, MyData.Damage); // the mine's Damage
         Assert.Equal(0.95f, Bar, 3);
         // The next mine comes 5 s later; the shield pickup's 5 and the mine's Score, 5.
         Run("call GameManager GameManager.CatchedShield 10", "wait 5", "enter MineTriggerInner", "enter MineTriggerInner", "enter MineTriggerInner");
-        Assert.Equal(new[] { 5, 5 }, Data.Score);
-        Assert.Equal(new[] { 5 }, Data.Damage);
+        Assert.Equal(new[] { 5, 5 }, MyData.Score);
+        Assert.Equal(new[] { 5 }, MyData.Damage);
     }
 
     [Fact]
@@ -442,11 +442,11 @@ public class CombatTests : GameTest
         SlowMotionManager slow = Get<SlowMotionManager>("SlowMotionManager");
         Assert.True(slow.IsFull);
         Die();
-        Assert.Equal(new[] { 0, 0, 1 }, new[] { Data.SlowCount, Db.SelectInGameSlowCount(), Db.PlayerDieCount() });
-        Assert.False(slow.IsFull || Data.IsSlowMotionFull);
+        Assert.Equal(new[] { 0, 0, 1 }, new[] { MyData.SlowCount, Db.SelectInGameSlowCount(), Db.PlayerDieCount() });
+        Assert.False(slow.IsFull || MyData.IsSlowMotionFull);
         // Restarted 2 s after the death, a piece every 5 s.
         Run("wait 7.2");
-        Assert.Equal(1, Data.SlowCount);
+        Assert.Equal(1, MyData.SlowCount);
     }
 
     [Fact]
@@ -455,12 +455,12 @@ public class CombatTests : GameTest
         Load("StartMenu");
         Get<Dbmanager>("Database").UpdateTurboUpgSpeed("1");
         Run("call Database MenuManager.PlayLevel", "wait 3.2");
-        Assert.Equal(new[] { 85f, 95f }, new[] { Data.TurboSpeed, Data.TurboSpeedFull });
+        Assert.Equal(new[] { 85f, 95f }, new[] { MyData.TurboSpeed, MyData.TurboSpeedFull });
         Db.UpdateTurboUpgSpeed("0");
         Db.UpdateTurboUpgDuration("1");
         Load("City-01");
         Run("wait 0.1");
-        Assert.Equal(new[] { 80f, 90f }, new[] { Data.TurboSpeed, Data.TurboSpeedFull });
-        Assert.Equal(0.25f, Data.TurboEachPeaceDuration, 3);
+        Assert.Equal(new[] { 80f, 90f }, new[] { MyData.TurboSpeed, MyData.TurboSpeedFull });
+        Assert.Equal(0.25f, MyData.TurboEachPeaceDuration, 3);
     }
 }
