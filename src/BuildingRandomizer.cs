@@ -40,9 +40,7 @@ public class BuildingRandomizer : MonoBehaviour {
 				for(int Ii = 0; Ii < buildingToEnable ; Ii++)
 				{
 
-					// The integer upper bound is exclusive, so the last child is never picked
-					// here.
-					int RandBuild = Random.Range(0, transform.childCount-1);
+					int RandBuild = Random.Range(0, transform.childCount);
 					int RandDete = Random.Range(0, DiffDetail.Length);
 					float RandomTillingX = Random.Range (minTilling, maxTilling);
 					float RandomTillingY = Random.Range (minTilling, maxTilling);

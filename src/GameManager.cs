@@ -303,7 +303,6 @@ public class GameManager : MonoBehaviour
         DeadPlane.SetActive(true);
         yield return new WaitForSeconds(2f);
         PauseGameBtn.collider.enabled = true;
-        EnemyMGR.enabled = true;
 
         // The help runs once, on level "01" only; the PlayerPrefs key is set in ShowMainHelp, so
         // later runs go straight to enemy launch.
@@ -401,10 +400,6 @@ public class GameManager : MonoBehaviour
         {
             Radar.SetActive(true);
         }
-        // Enemies are started here and, in the non-help branch below, again, so StartLunch runs
-        // twice on a skip.
-        EnemyMGR.enabled = true;
-        EnemyMGR.StartLunch();
         DeadPlane.SetActive(true);
         yield return new WaitForSeconds(2f);
         PauseGameBtn.collider.enabled = true;
@@ -644,6 +639,7 @@ public class GameManager : MonoBehaviour
         }
         score_total += preScore;
         MyDB.UpdateScoreCount(score_total.ToString());
+        mydata.Score.Clear();
         MoveSpeed = 0.0f;
         insmushak.SetActive(false);
 
@@ -785,10 +781,12 @@ public class GameManager : MonoBehaviour
             int DodgeCount = MyDB.PlayerJakhaliCount();
             DodgeCount += mydata.JakhaliCount;
             MyDB.UpdateJakhaliCount(DodgeCount.ToString());
+            mydata.JakhaliCount = 0;
 
             int Esabat = MyDB.PlayerEsabatCount();
             Esabat += mydata.EsabatCount;
             MyDB.UpdateEsabatCount(Esabat.ToString());
+            mydata.EsabatCount = 0;
 
             Handheld.Vibrate();
 		}
@@ -817,10 +815,12 @@ public class GameManager : MonoBehaviour
         int DodgeCount = MyDB.PlayerJakhaliCount();
         DodgeCount += mydata.JakhaliCount;
         MyDB.UpdateJakhaliCount(DodgeCount.ToString());
+        mydata.JakhaliCount = 0;
 
         int Esabat = MyDB.PlayerEsabatCount();
         Esabat += mydata.EsabatCount;
         MyDB.UpdateEsabatCount(Esabat.ToString());
+        mydata.EsabatCount = 0;
 
         Handheld.Vibrate();
 		SoundMgr.PickMissionFaildSound().Play();
@@ -846,6 +846,7 @@ public class GameManager : MonoBehaviour
 
         score_total -= (backToLifePrice*BackToLifeusageCount);
         MyDB.UpdateScoreCount(score_total.ToString());
+        mydata.Score.Clear();
         ScoreChange();
         StartCoroutine(StartNewMushak());
         BackToLifeusageCount++;
@@ -868,6 +869,7 @@ public class GameManager : MonoBehaviour
         score_total += preScore;
 
         MyDB.UpdateScoreCount(score_total.ToString());
+        mydata.Score.Clear();
 
         StartCoroutine(GotoTarget(target, MyBuild));
     }
@@ -989,6 +991,7 @@ public class GameManager : MonoBehaviour
         score_total += preScore;
 
         MyDB.UpdateScoreCount(score_total.ToString());
+        mydata.Score.Clear();
         
         StartCoroutine(DalunMarg(FirstDalun, target, MyBuild, StartPoint));
     }
@@ -1128,6 +1131,7 @@ public class GameManager : MonoBehaviour
         score_total += preScore;
 
         MyDB.UpdateScoreCount(score_total.ToString());
+        mydata.Score.Clear();
         StartCoroutine(GotoTargetVasatia(target, MyBuild));
     }
 
@@ -1204,9 +1208,8 @@ public class GameManager : MonoBehaviour
         CharkhdandeGhermez.SetActive(false);
         paused = true;
         Radar.SetActive(false);
-        // The run's pickup scores (doubled when IsDouble) are added to the stored score on every
-        // pause, while mydata.Score is not cleared here, so each pause adds the same entries
-        // again.
+        // The run's pickup scores (doubled when IsDouble) are added to the stored score and
+        // cleared, so the next pause adds only what was gained since.
         preScore = MyDB.PlayerScoreCount();
         float score_total = 0;
         for (int i = 0; i < mydata.Score.Count; i++)
@@ -1219,6 +1222,7 @@ public class GameManager : MonoBehaviour
         }
         score_total += preScore;
         MyDB.UpdateScoreCount(score_total.ToString());
+        mydata.Score.Clear();
         // The speed is stashed so OnResumeGame can restore it; if a pause arrives while MoveSpeed
         // is already 0, resume brings back 0.
         preMoveSpeed = MoveSpeed;
@@ -1511,6 +1515,7 @@ public class GameManager : MonoBehaviour
         preScore += (int)MyScore;
 
         MyDB.UpdateScoreCount(preScore.ToString());
+        mydata.Score.Clear();
 
         bool exist = MyDB.IsLevelExist(NextLevelName, mydata.CityName);
         if (exist)
@@ -1521,10 +1526,12 @@ public class GameManager : MonoBehaviour
         int DodgeCount = MyDB.PlayerJakhaliCount();
         DodgeCount += mydata.JakhaliCount;
         MyDB.UpdateJakhaliCount(DodgeCount.ToString());
+        mydata.JakhaliCount = 0;
 
         int Esabat = MyDB.PlayerEsabatCount();
         Esabat += mydata.EsabatCount;
         MyDB.UpdateEsabatCount(Esabat.ToString());
+        mydata.EsabatCount = 0;
 
         BackToMenuLevelBtn.collider.enabled = true;
         ResetLevelBtn.collider.enabled = true;

@@ -32,6 +32,7 @@ public class JoyController : MonoBehaviour {
 
 		ControllMgr=GetComponent<ControllManager>();
 		ManovrSpeedJoy=ControllMgr.ManovrSpeed;
+		MyJoy.speed=new Vector2(ManovrSpeedJoy,ManovrSpeedJoy);
 		distance = ControllMgr.MyData.MushakDistance;
 	
 	}
@@ -76,8 +77,8 @@ public class JoyController : MonoBehaviour {
 		MyJoy.enable=true;
 		mytarget=	GetComponent<ControllManager>().ControllerTarget;
 
-		// ManovrSpeedJoy is read only in Start, so later changes to the speed take effect on the
-		// next enable.
+		// ManovrSpeedJoy is set in Start, which hands it to MyJoy too; later changes to the speed
+		// take effect on the next enable.
 		MyJoy.speed=new Vector2(ManovrSpeedJoy,ManovrSpeedJoy);
 	}
 	void OnDisable() {

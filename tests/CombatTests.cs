@@ -463,4 +463,28 @@ public class CombatTests : GameTest
         Assert.Equal(new[] { 80f, 90f }, new[] { MyData.TurboSpeed, MyData.TurboSpeedFull });
         Assert.Equal(0.25f, MyData.TurboEachPeaceDuration, 3);
     }
+
+    // Issue 17.
+
+    [Fact]
+    public void EachSaveAddsTheRunsGainsOnce()
+    {
+        Fly();
+        Spawn("Turbo");
+        Run("enter TurboPickup(Clone)", "key Escape", "call PauseManager PauseManager.resume", "wait 1.1",
+            "key Escape", "call PauseManager PauseManager.resume", "wait 1.1");
+        Assert.Equal(318, Db.PlayerScoreCount());
+        Assert.Equal("318", Text("ScoreLabel"));
+        Run("wait 6", "enter StraightHit");
+        Die();
+        Run("wait 3.1");
+        Die();
+        Run("wait 3.1");
+        Die();
+        Run("wait 3");
+        Assert.True(Active("PauseDead"));
+        Run("key Escape");
+        Assert.Equal(318, Db.PlayerScoreCount());
+        Assert.Equal(1, Db.PlayerEsabatCount());
+    }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -350,5 +351,45 @@ public class LevelFlightTests : GameTest
         Run("call TurboManager TurboManager.TurboStart", "wait 2");
         Assert.Equal(0f, first.color.a);
         Assert.Equal(0f, second.color.a);
+    }
+
+    // Issue 18.
+
+    [Fact]
+    public void EnemiesWaitForTheEndOfTheHelp()
+    {
+        Play();
+        Run("wait 9.9", "wait 10");
+        Assert.DoesNotContain(Host.Objects, g => g.name == "StraightProjectile(Clone)");
+        Run("call GameManager GameManager.EndHelp", "wait 6.1");
+        Assert.Contains(Host.Objects, g => g.name == "StraightProjectile(Clone)");
+    }
+
+    [Fact]
+    public void TheFirstFlightSteersAtTheStoredManoeuvreSpeed()
+    {
+        Load("StartMenu");
+        Run("call UpgradeManovrSpeed UpgradeScript.Upgrade", "call Database MenuManager.PlayLevel", "wait 3.1", "wait 9.9",
+            "call GameManager GameManager.EndHelp", "tilt 1 0", "wait 1");
+        Assert.InRange(Missile.position.x, 21.3f, 21.5f);
+    }
+
+    [Fact]
+    public void EveryCityBuildingCanComeUp()
+    {
+        Play();
+        HashSet<string> seen = new HashSet<string>();
+        for (int seed = 0; seed < 10; seed++)
+        {
+            Host.Seed(seed);
+            Load("City-01");
+            Run("wait 0.1");
+            Transform city = Find("CityBlock").transform;
+            for (int i = 0; i < city.childCount; i++)
+            {
+                if (city.GetChild(i).gameObject.activeSelf) seen.Add(city.GetChild(i).name);
+            }
+        }
+        Assert.Equal(6, seen.Count);
     }
 }
