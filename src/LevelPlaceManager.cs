@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -9,8 +10,11 @@ public class LevelPlaceManager : MonoBehaviour
     public GameObject[] Pages;
     public int ActivePage;
 
-    void Start()
+    // The other pages are hidden one frame later, so the level places on them have started (and
+    // written their rows) first.
+    IEnumerator Start()
     {
+        yield return null;
         for (int i = 0; i < Pages.Length; i++)
         {
             Pages[i].SetActive(i == ActivePage);

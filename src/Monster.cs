@@ -9,6 +9,10 @@ public class Monster : MonoBehaviour {
 		EasyTouch.On_TouchStart += On_TouchStart;
 	}
 
+	void OnDisable () {
+		EasyTouch.On_TouchStart -= On_TouchStart;
+	}
+
 	// Touch Stat on screen, if the touch is on a Moster it will be destroyed and another monster instantiate
 	void On_TouchStart(Gesture gesture)
 	{

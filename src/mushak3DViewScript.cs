@@ -45,7 +45,7 @@ public class mushak3DViewScript : MonoBehaviour {
             if (MyAxis.transform.rotation.eulerAngles.z < MaxUp)
             {
 
-                MyAxis.transform.rotation = Quaternion.Euler(new Vector3(MyAxis.transform.rotation.eulerAngles.x, MyAxis.transform.rotation.eulerAngles.y, MaxUp-0.1F));
+                MyAxis.transform.rotation = Quaternion.Euler(new Vector3(MyAxis.transform.rotation.eulerAngles.x, MyAxis.transform.rotation.eulerAngles.y, MaxUp+0.1F));
             
             }
         

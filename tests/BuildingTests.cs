@@ -260,9 +260,6 @@ public class BuildingTests : GameTest
     public void LostLifeCostsAStarAndThePerfectStoredStarsOnlyRiseLastLevelHasNoNext()
     {
         LoadLevel();
-        // Level 03's row is written when the level menu's second page first shows it.
-        Load("StartMenu");
-        Run("swipe down", "wait 1", "swipe left");
         Load("City-03");
         Db.UpdateStarCount("03", "City", "3");
         int stars = Db.PlayerStarCount(), perfects = Db.PlayerPrefectCount();

@@ -135,4 +135,31 @@ public class MenuScreenTests : GameTest
         Assert.True(clone.activeInHierarchy);
         Assert.True(clone.transform.position.y > 0);
     }
+
+    // Issue 19.
+
+    [Fact]
+    public void TheViewersTiltComesBackFromItsUpperEdge()
+    {
+        Load("StartMenu");
+        Run("call Viewer3D GameObject.SetActive true", "call MainMenu GameObject.SetActive false", "swipe down", "swipe down", "swipe up");
+        Assert.InRange(Find("ViewerAxis").transform.rotation.eulerAngles.z, 301f, 360f);
+    }
+
+    [Fact]
+    public void TheMonstersTouchEndsWithTheMenu()
+    {
+        Load("StartMenu");
+        Run("call Database MenuManager.PlayLevel", "wait 3.1", "touch Zelzal(Clone)", "wait 0.02");
+        Assert.True(Find("Zelzal(Clone)").activeSelf);
+    }
+
+    [Fact]
+    public void EveryLevelsRowIsWrittenThoughOnlyTheFirstPageShows()
+    {
+        Load("StartMenu");
+        Run("wait 0.1");
+        Assert.False(Find("LevelPage2").activeSelf);
+        Assert.True(Db.IsLevelExist("03", "City"));
+    }
 }
