@@ -80,10 +80,10 @@ public static partial class Scenes
             p.JoyTwP = Tw<TweenPosition>("JoyRow", panel);
             p.AccTwP = Tw<TweenPosition>("AccRow", panel);
             p.fingerTwP = Tw<TweenPosition>("FingerRow", panel);
-            p.SettingBtn = Button("SettingsButton", panel);
-            p.PlayBtn = Button("ResumeButton", panel);
-            p.Menubtn = Button("MenuButton", panel);
-            p.resetBtn = Button("ResetButton", panel);
+            p.SettingBtn = Button("SettingsButton", panel, true, p.OpenSetting);
+            p.PlayBtn = Button("ResumeButton", panel, true, p.resume);
+            p.Menubtn = Button("MenuButton", panel, true, gm.BackToMenu);
+            p.resetBtn = Button("ResetButton", panel, true, gm.ResetGame);
             p.GameOverText = Obj("GameOverText", panel, false);
             p.MusicVolum = Slider("MusicSlider", panel);
             p.EffectVolum = Slider("EffectSlider", panel);

@@ -100,7 +100,7 @@ public static partial class Scenes
         main.Tween<TweenPosition>();
         main.Tween<TweenAlpha>();
         gm.MainGui = main;
-        Button("BtnPause", main);
+        Button("BtnPause", main, true, () => gm.pauseMgr.PausePressed());
         gm.HealthUI = Obj("HealthBar", main).Add<UISlider>();
         gm.ScoreUI = Label("ScoreLabel", main);
         gm.TestLable = Label("TestLabel", main);
@@ -115,7 +115,7 @@ public static partial class Scenes
         gm.HalgheCounter.Tween<TweenPosition>();
         gm.TotalHalghe = Label("RingTotal", gm.HalgheCounter);
         gm.MyHalghe = Label("RingCount", gm.HalgheCounter);
-        gm.SkipBtn = Button("SkipButton", null, false);
+        gm.SkipBtn = Button("SkipButton", null, false, gm.SkipIntro);
         gm.Abrs = Many(2, i => Obj("IntroCloud" + (i + 1)));
 
         gm.LoadPage = Obj("LoadPage", null, false);
@@ -147,9 +147,9 @@ public static partial class Scenes
         gm.PrefectGUI.Tween<TweenScale>();
         gm.lblLastScore = Label("LastScore", end);
         gm.lblLastScoreTweenPosition = gm.lblLastScore.gameObject.Tween<TweenPosition>();
-        gm.NextLevelBtn = Button("NextLevelButton", end);
-        gm.ResetLevelBtn = Button("ResetLevelButton", end);
-        gm.BackToMenuLevelBtn = Button("BackToMenuButton", end);
+        gm.NextLevelBtn = Button("NextLevelButton", end, true, gm.GotoNextLevel);
+        gm.ResetLevelBtn = Button("ResetLevelButton", end, true, gm.ResetGame);
+        gm.BackToMenuLevelBtn = Button("BackToMenuButton", end, true, gm.BackToMenu);
 
         // Gauges (activated by dataManager): ten pieces each, shown by PlayReverse.
         GameObject turbo = Obj("TurboManager", null, false);
@@ -158,13 +158,13 @@ public static partial class Scenes
         {
             t.SabzInd = Pieces("TurboGreen", turbo);
             t.AbiInd = Pieces("TurboBlue", turbo);
-            t.SabzPress = Button("TurboButton", turbo);
-            t.AbiPress = Button("TurboFullButton", turbo, false);
+            t.SabzPress = Button("TurboButton", turbo, true, t.TurboStart);
+            t.AbiPress = Button("TurboFullButton", turbo, false, t.TurboStart);
         });
         gm.TurboGUI = turbo;
         GameObject slow = Obj("SlowMotionManager", null, false);
         slow.Tween<TweenPosition>();
-        slow.Add<SlowMotionManager>(s => { s.SlowInd = Pieces("Slow", slow); s.btnPress = Button("SlowButton", slow); });
+        slow.Add<SlowMotionManager>(s => { s.SlowInd = Pieces("Slow", slow); s.btnPress = Button("SlowButton", slow, true, s.SlowStart); });
 
         PauseManager pause = PauseMenu(gm, data, sm, turbo, slow);
         gm.Mypause = gm.pauseMgr = pause;

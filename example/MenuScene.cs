@@ -25,6 +25,7 @@ public static partial class Scenes
             s.Effects = new List<AudioSource> { next, pre };
             s.Dialogs = new List<AudioSource> { Sound("DialogSound", sounds) };
             s.Musics = new List<AudioSource> { Sound("MenuMusic", sounds, 60, true) };
+            s.Musics[0].playOnAwake = true; // the scene's music plays as it comes up
             s.SoundTester = Sound("SoundTester", sounds);
             s.LunchingAmbientSound = Sound("LunchingAmbientSound", sounds, 3);
             s.LunchingZelzalSound = Sound("LunchingZelzalSound", sounds, 3);
@@ -42,7 +43,7 @@ public static partial class Scenes
         mm.MySky = Obj("Sky", menu, false);
         mm.MyLight = Obj("Light", menu);
         mm.LoadPage = Obj("LoadPage", null, false);
-        Button("PlayButton", menu);
+        Button("PlayButton", menu, true, mm.PlayLevel);
 
         // Main menu (up/down) with one sub-menu (left/right) per item.
         GameObject main = Obj("MainMenu", menu);

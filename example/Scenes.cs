@@ -63,12 +63,14 @@ public static partial class Scenes
         return Obj(name, parent).Add<UILabel>(l => l.text = text);
     }
 
-    /// <summary>A tappable object: a sprite with a collider.</summary>
-    static GameObject Button(string name, GameObject parent, bool active = true)
+    /// <summary>A tappable object: a sprite with a collider, and the button's click wired to
+    /// click where the scene wires one.</summary>
+    static GameObject Button(string name, GameObject parent, bool active = true, Action click = null)
     {
         GameObject go = Obj(name, parent, active);
         go.Add<UISprite>();
         go.Add<Collider>();
+        if (click != null) go.Add<UIButton>(u => u.onClick = click);
         return go;
     }
 

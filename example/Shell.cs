@@ -34,6 +34,7 @@ public class Shell
                 case "joy": Find(w[1]).GetComponent<EasyJoystick>().On_Manual(new Vector2(Number(w[2]), Number(w[3]))); break;
                 case "tilt": Host.SetAcceleration(new Vector3(Number(w[1]), Number(w[2]), 0)); break;
                 case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
+                case "platform": Host.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1], true); break;
                 case "axis": Host.SetAxis("Horizontal", Number(w[1])); Host.SetAxis("Vertical", Number(w[2])); break;
                 case "click": Host.Click(Number(w[1]), Number(w[2])); break;
                 case "button": EasyButton.Release(w[1]); break;

@@ -42,6 +42,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
+        /// <summary>Plays when the source comes up (its object activated or it enabled).</summary>
+        public bool playOnAwake;
         public float volume = 1f;
         private float sourcePitch = 1f;
         [NonCloned] private bool playing;
@@ -72,6 +74,8 @@ namespace UnityEngine
         public void Pause() { if (isPlaying) { paused = true; playing = false; } }
         public void Stop() { playing = paused = false; played = 0; }
         [NonCloned] private bool paused;
+
+        void OnEnable() { if (playOnAwake) Play(); }
 
         void Fold()
         {
