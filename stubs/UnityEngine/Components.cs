@@ -98,12 +98,11 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        /// <summary>The state last played and the triggers set since.</summary>
+        /// <summary>The state last played; triggers drive no animation here.</summary>
         public string state = "";
-        public readonly System.Collections.Generic.List<string> triggers = new System.Collections.Generic.List<string>();
         public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
-        public void SetTrigger(string name) { triggers.Add(name); }
+        public void SetTrigger(string name) { }
     }
 
     public class Light : Behaviour
