@@ -38,6 +38,7 @@ public class ControllManager : MonoBehaviour {
 	public void CheckController()
 	{
 		MyTouch.enabled=MyData.IsFinger;
+		MyTouch.MyJoy.enable=MyData.IsFinger;
 		MyJoy.enabled=MyData.IsJoystick;
 		if(MyData.IsJoystick==true)
 		{

@@ -190,8 +190,10 @@ public class JoyController : MonoBehaviour {
 						if(GetComponent<ControllManager>().ControllerTarget.transform.localPosition.z<ZEnd)
 						{
 							GetComponent<ControllManager>().ControllerTarget.transform.Translate(new Vector3(0,0,move.joystickValue.y)*Time.deltaTime);
-							// MyMushak is used without a null check here, unlike in the move-end
-							// handler.
+							// MyMushak is set in Update, so before the first Update runs the particle
+							// and sound change is skipped, as in the move-end handler.
+							if(MyMushak!=null)
+							{
 							MyMushak.AtishParticle.emissionRate=120;
 							MyMushak.AtishParticle.startSpeed=50;
 							MyMushak.SmokeParticle.emissionRate=90;
@@ -200,6 +202,7 @@ public class JoyController : MonoBehaviour {
 							if(MyMushak.PlayerForward.isPlaying==false)
 							{
 								MyMushak.PlayerForward.Play();
+							}
 							}
 						}
 				
@@ -211,6 +214,8 @@ public class JoyController : MonoBehaviour {
 							// backwardRate scales only the backward speed; with the default 2,
 							// backward moves twice as far per unit of joystick input.
 							GetComponent<ControllManager>().ControllerTarget.transform.Translate(new Vector3(0,0,move.joystickValue.y)*backwardRate*Time.deltaTime);
+							if(MyMushak!=null)
+							{
 							MyMushak.AtishParticle.emissionRate=40;
 							MyMushak.AtishParticle.startSpeed=10;
 							MyMushak.SmokeParticle.emissionRate=20;
@@ -220,6 +225,7 @@ public class JoyController : MonoBehaviour {
 								MyMushak.PlayerBackWard.Play();
 							}
 							MyMushak.PlayerForward.Pause();
+							}
 						}
 
 					}
@@ -295,6 +301,7 @@ public class JoyController : MonoBehaviour {
 	public void EndToDalun()
 	{
 		IsInDalun=false;
+		MyJoy.speed=new Vector2(ManovrSpeedJoy,ManovrSpeedJoy);
 	}
 	
 }

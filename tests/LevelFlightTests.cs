@@ -392,4 +392,26 @@ public class LevelFlightTests : GameTest
         }
         Assert.Equal(6, seen.Count);
     }
+
+    // Issue 28.
+
+    [Fact]
+    public void TouchRestoredByTheControlCheckSteersAgain()
+    {
+        Load("StartMenu");
+        Run("call Settings SetingManager.ChangeToFinger", "call Database MenuManager.PlayLevel", "wait 3.1", "wait 9.9", "call GameManager GameManager.EndHelp",
+            "call Controller ControllManager.OnResetGame", "call Controller ControllManager.CheckController", "joy FingerJoystick 1 0", "wait 0.5");
+        Assert.InRange(Missile.position.x, 9f, 11f);
+    }
+
+    [Fact]
+    public void LeavingTheTurnModeSteersAtTheManoeuvreSpeedAgain()
+    {
+        Fly();
+        Choose("Joy");
+        Run("call Controller ControllManager.StartDalunCotroller", "joy Joystick 0 1", "wait 0.1", "joy Joystick 0 0",
+            "call Controller ControllManager.EndDalunCotroller", "joy Joystick 1 0", "wait 0.5");
+        // 20 a second, not the turn's 15.
+        Assert.InRange(Missile.position.x, 9f, 11f);
+    }
 }
