@@ -35,7 +35,10 @@ public class BackToLifeLoadingScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Objs = new List<GameObject>();
+		if (Objs == null)
+		{
+			Objs = new List<GameObject>();
+		}
 	}
 	
 	// Update is called once per frame

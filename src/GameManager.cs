@@ -376,6 +376,11 @@ public class GameManager : MonoBehaviour
     }
     IEnumerator SkipInt()
     {
+        if (MyDB.StartImage != null)
+        {
+            MyDB.StartImage.SetActive(false);
+        }
+        CameraAnim.enabled = true;
         insmushak.SetActive(true);
         CurMushak.gameObject.collider.enabled = true;
         CameraAnim.Play("QteBackToDefPos", 0, 0);
@@ -677,8 +682,7 @@ public class GameManager : MonoBehaviour
     }
     /// <summary>
     /// Respawn sequence: destroy the old clone, wait, build a fresh one from the template with its
-    /// collider off, then re-enable control after another second unless the game was paused
-    /// meanwhile.
+    /// collider off, then re-enable control after another second, or once a pause meanwhile ends.
     /// </summary>
     IEnumerator StartNewMushak()
     {
@@ -706,8 +710,11 @@ public class GameManager : MonoBehaviour
         LifeGui.SetActive(true);
         DeadGui.SetActive(false);
         yield return new WaitForSeconds(1f);
-        // If paused at this point, the restart broadcast, collider enable and IsDead reset are
-        // skipped entirely, so the missile stays dead and unhittable.
+        // A pause holds the restart until the game resumes.
+        while (paused)
+        {
+            yield return null;
+        }
         if (!paused)
         {
             GameObject[] objects = (GameObject[])FindObjectsOfType(typeof(GameObject));
@@ -716,6 +723,10 @@ public class GameManager : MonoBehaviour
                 go.SendMessage("OnPlayerRestart", SendMessageOptions.DontRequireReceiver);
             }
             yield return new WaitForSeconds(1f);
+            while (paused)
+            {
+                yield return null;
+            }
             if (!IsAttackToBuilding && !IsGoingToDalun && !IsInDAlun)
             {
                 TurboGUI.GetComponent<TweenPosition>().PlayForward();
@@ -1547,9 +1558,8 @@ public class GameManager : MonoBehaviour
     {
         LevelName.text = mydata.CityName.Trim();
         string LvlNo = NextLevelName.Trim();
-        // Drops the first character to show the level number without its leading zero; for a
-        // number of 10 or more the leading digit is dropped instead.
-        LvlNo = LvlNo.Remove(0, 1);
+        // Shows the level number without its leading zero.
+        LvlNo = LvlNo.TrimStart('0');
         LevelNo.text = LvlNo;
         yield return new WaitForSeconds(3);
         int lifeCount = MyDB.SelectLevelLifeCount(NextLevelName, mydata.CityName);

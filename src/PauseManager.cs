@@ -337,10 +337,14 @@ public class PauseManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Polls every fixed update until OptionsGoOut clears IsCloseing, so the settings panel is
-	/// fully gone before the pause panel slides out.
+	/// Polls every fixed update until a settings panel still opening has opened, then until
+	/// OptionsGoOut clears IsCloseing, so the settings panel is fully gone before the pause panel
+	/// slides out.
 	/// </summary>
 	IEnumerator resumeToGame() {
+		while (IsOpenning){
+			yield return new WaitForFixedUpdate();
+		}
 		if (IsOpen){
 			IsCloseing = true;
 			StartCoroutine (OptionsGoOut ());

@@ -48,9 +48,9 @@ public class RadarScript : MonoBehaviour
 
 			float distanceReal = Vector3.Distance(StartLevel.transform.position , Targets[i].transform.position);
 			float distanceRadar = distanceReal *TotalRadarDistance / TotalRealDistance;
-			//Start At least One Time In Game
-			StartCoroutine("StartFirstTime");
 		}
+		//Start At least One Time In Game
+		StartCoroutine("StartFirstTime");
 	}
 
 	void OnEnable()

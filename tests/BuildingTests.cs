@@ -232,6 +232,7 @@ public class BuildingTests : GameTest
     {
         Fly();
         ShowsWhenPlayed("Star1", "Star2", "Star3", "Perfect");
+        Get<dataManager>("GameManager").Score.Add(50); // a pickup, saved when the ring run starts
         RingRun("RingPlane1", "RingPlane3");
         int score = Db.PlayerScoreCount(), stars = Db.PlayerStarCount(), targets = Db.PlayerTargetCount(), perfects = Db.PlayerPrefectCount();
         Run("call GameManager GameManager.StartDorParticles");
@@ -239,7 +240,7 @@ public class BuildingTests : GameTest
         // The tally: 1.5 s, 2 s a star, 1 s, 2 s for the perfect.
         Run("wait 12");
         // Win and no life lost (a ring missed): 2 x 100, and perfect 1000.
-        int run = Get<dataManager>("GameManager").Score.Sum() + 1200;
+        int run = 1200;
         Assert.Equal(run.ToString(), Text("LastScore"));
         Assert.Equal(score + run, Db.PlayerScoreCount());
         Assert.Equal(new[] { Vector3.up, Vector3.up, Vector3.zero, Vector3.up }, new[] { "Star1", "Star2", "Star3", "Perfect" }.Select(s => Find(s).transform.localPosition));

@@ -487,4 +487,20 @@ public class CombatTests : GameTest
         Assert.Equal(318, Db.PlayerScoreCount());
         Assert.Equal(1, Db.PlayerEsabatCount());
     }
+
+    // Issue 30.
+
+    [Fact]
+    public void APauseDuringTheRespawnWaitRestartsTheMissileOnResume()
+    {
+        Fly();
+        Die();
+        Run("wait 1.5", "key Escape", "wait 1", "call PauseManager PauseManager.resume", "wait 2.2");
+        Assert.True(!Gm.IsDead && Gm.insmushak.collider.enabled);
+        Assert.Equal(12f, Gm.MoveSpeed);
+        // Paused in the last second, after the restart message.
+        Die();
+        Run("wait 2.5", "key Escape", "wait 1", "call PauseManager PauseManager.resume", "wait 2");
+        Assert.Equal(12f, Gm.MoveSpeed);
+    }
 }

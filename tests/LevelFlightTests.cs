@@ -414,4 +414,18 @@ public class LevelFlightTests : GameTest
         // 20 a second, not the turn's 15.
         Assert.InRange(Missile.position.x, 9f, 11f);
     }
+
+    // Issue 30.
+
+    [Fact]
+    public void SkippingDuringTheStartImageHidesIt()
+    {
+        Load("StartMenu");
+        Run("call Database MenuManager.PlayLevel");
+        Host.LoadScene("City-01");
+        GameObject image = new GameObject("StartImage");
+        Get<Dbmanager>("GameManager").StartImage = image;
+        Run("wait 1", "call GameManager GameManager.SkipIntro", "wait 1");
+        Assert.False(image.activeSelf);
+    }
 }
