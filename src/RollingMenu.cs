@@ -49,7 +49,7 @@ public class RollingMenu : MonoBehaviour
 			{
 				// Item i starts at i times each position offset and at minus i times each rotation
 				// offset. Item 0 sits at the origin.
-				this.rollingObj[i].transform.rotation = new Quaternion(rotX, rotY, rotZ, 0f);
+				this.rollingObj[i].transform.rotation = Quaternion.Euler(rotX, rotY, rotZ);
 				this.rollingObj[i].GetComponent<TweenRotation>().enabled = true;
 				this.rollingObj[i].GetComponent<TweenRotation>().duration = this.animateDurationRot;
 				this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3(0f, 0f, 0f);
