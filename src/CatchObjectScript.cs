@@ -154,6 +154,7 @@ public class CatchObjectScript : MonoBehaviour {
 		// Only a sound that was cut off by the pause is restarted.
 		if(IsExploSoundPlayed)
 		{
+			IsExploSoundPlayed = false;
 			MyExploSound.Play();
 		}
 	}

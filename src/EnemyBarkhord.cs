@@ -94,11 +94,13 @@ public class EnemyBarkhord : MonoBehaviour {
                     SoundMgr = GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>();
 
                 // The sound goes under this object's parent at that parent's origin. It is not
-                // placed at the hit point, and it is not destroyed with this object.
+                // placed at the hit point, and it is removed after the same three seconds as this
+                // object.
                 MyExploSound = (AudioSource)Instantiate(SoundMgr.PickExploSound());
                 MyExploSound.gameObject.transform.parent = gameObject.transform.parent;
                 MyExploSound.transform.localPosition = Vector3.zero;
                 MyExploSound.Play();
+                Destroy(MyExploSound.gameObject, 3f);
 
 
                 // This count goes up on every player contact, shielded or not.
@@ -216,8 +218,8 @@ public class EnemyBarkhord : MonoBehaviour {
 
     /// <summary>
     /// These four handlers run the same teardown with no sound, score or damage, and the collider
-    /// is disabled unconditionally. They need ExploDamage to exist, either from a tagged child or
-    /// from an earlier player hit.
+    /// is disabled unconditionally. ExploDamage is shown only if it exists, either from a tagged
+    /// child or from an earlier player hit.
     /// </summary>
     void OnPlayerDead()
     {
@@ -232,7 +234,8 @@ public class EnemyBarkhord : MonoBehaviour {
             GetComponent<Renderer>().enabled = false;
         }
 
-        ExploDamage.SetActive(true);
+        if (ExploDamage != null)
+            ExploDamage.SetActive(true);
 
         if (!IsStickFromParent)
         {
@@ -255,7 +258,8 @@ public class EnemyBarkhord : MonoBehaviour {
             GetComponent<Renderer>().enabled = false;
         }
 
-        ExploDamage.SetActive(true);
+        if (ExploDamage != null)
+            ExploDamage.SetActive(true);
 
         if (!IsStickFromParent)
         {
@@ -278,7 +282,8 @@ public class EnemyBarkhord : MonoBehaviour {
             GetComponent<Renderer>().enabled = false;
         }
 
-        ExploDamage.SetActive(true);
+        if (ExploDamage != null)
+            ExploDamage.SetActive(true);
 
         if (!IsStickFromParent)
         {
@@ -301,7 +306,8 @@ public class EnemyBarkhord : MonoBehaviour {
             GetComponent<Renderer>().enabled = false;
         }
 
-        ExploDamage.SetActive(true);
+        if (ExploDamage != null)
+            ExploDamage.SetActive(true);
 
         if (!IsStickFromParent)
         {
@@ -327,6 +333,7 @@ public class EnemyBarkhord : MonoBehaviour {
     {
         if(IsExploSoundPlayed)
         {
+            IsExploSoundPlayed = false;
             MyExploSound.Play();
         }
     }

@@ -16,6 +16,9 @@ public class GroundFollowingMislleScript : UnityEngine.MonoBehaviour {
     public float MushakEndSpeed;
     public UnityEngine.GameObject MyMushakPlace;
     private void Start() {
+        if (manager == null) {
+            manager = UnityEngine.GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+        }
     }
     private void Update() {
         if (StartWar && ((!paused))) {
@@ -37,8 +40,6 @@ public class GroundFollowingMislleScript : UnityEngine.MonoBehaviour {
                     UnityEngine.Object.Destroy(gameObject);
                 }
             }
-            // manager is only looked up inside the launch branch, so this line needs a launch to
-            // have run first.
             if ((MyMushakPlace != null) && (manager.CurMushak != null)) {
                 MyMushakPlace.transform.LookAt(manager.CurMushak.Target.transform.position);
                 UnityEngine.Quaternion localRotation = MyMushakPlace.transform.localRotation;

@@ -35,9 +35,11 @@ public class MineManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		MyRotation.rotateSpeed=30;
-		// Assigning into the array returned by materials only changes a copy, so the renderer
-		// keeps its own material and the later color writes go to that.
-		LightsGhab.materials[1]=Instantiate(RefMat)as Material;
+		// materials returns a copy of the array, so the copy is changed and assigned back; the
+		// later color writes go to the instantiated material.
+		Material[] mats=LightsGhab.materials;
+		mats[1]=Instantiate(RefMat)as Material;
+		LightsGhab.materials=mats;
 		// Spikes start hidden at scale zero and are grown by the coroutine when the missile comes
 		// near.
 		ShakhakHa.transform.localScale=Vector3.zero;
@@ -184,6 +186,7 @@ public class MineManager : MonoBehaviour {
 					MyExploSound.gameObject.transform.parent=gameObject.transform.parent;
 					MyExploSound.transform.localPosition=Vector3.zero;
 					MyExploSound.Play();
+					Destroy(MyExploSound.gameObject,3);
 					
 					Manager.mydata.EsabatCount++;
 					ExploDamage.SetActive(true);
@@ -212,6 +215,7 @@ public class MineManager : MonoBehaviour {
 					MyExploSound.gameObject.transform.parent=gameObject.transform.parent;
 					MyExploSound.transform.localPosition=Vector3.zero;
 					MyExploSound.Play();
+					Destroy(MyExploSound.gameObject,3);
 					ExploShield.SetActive(true);
 					Manager.mydata.Score.Add(Score);
 					Manager.ScoreChange();

@@ -143,9 +143,9 @@ public class QteSwipe : MonoBehaviour {
     }
     private void On_Swipe(Gesture gesture)
     {
-        // Swipes are judged only while a trail exists, so swipes begun by other fingers are
-        // ignored.
-        if (trail != null)
+        // Swipes are judged only while a trail exists and this game is being played, so swipes
+        // begun by other fingers, in the lead-in, in another minigame or after a win are ignored.
+        if (trail != null && IsStart == true && IsWin == false)
         {
             Vector3 pos = gesture.GetTouchToWordlPoint(5);
 
@@ -213,15 +213,21 @@ public class QteSwipe : MonoBehaviour {
     private void On_SwipeEnd(Gesture gesture)
     {
         // Counts only swipes that end after the lead-in. The trail is destroyed so the next swipe
-        // can create a new one.
+        // can create a new one, also after a swipe that ends outside the game.
+        if(trail != null && IsStart == false)
+            Destroy(trail);
         if(trail != null && IsStart == true)
         {
             Destroy(trail);
             float angle = gesture.GetSwipeOrDragAngle();
 
-            // A swipe that already caused a loss is not counted, but the win check below still
-            // runs.
-            if(IsLose ==false){
+            // Angles run counter-clockwise from the right; the swipe must be within 45 degrees of
+            // the shown direction.
+            swipeData data = QuickBtns[chosenbtnIndex].GetComponent<swipeData>();
+            bool isShownWay = data.IsleftToRight ? Mathf.Abs(angle) < 45 : data.IsRightToLeft ? Mathf.Abs(angle) > 135 : data.IsUptoDown ? angle < -45 && angle > -135 : angle > 45 && angle < 135;
+            // A swipe that already caused a loss, or one across the shown direction, is not
+            // counted, but the win check below still runs.
+            if(IsLose ==false && isShownWay){
                 thispassed = true;
                 pressCounter++;
             }

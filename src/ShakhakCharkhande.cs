@@ -98,8 +98,7 @@ public class ShakhakCharkhande : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Mirror of the growth: stops once the first spike's scale drops below 0, so it ends slightly
-	/// negative.
+	/// Mirror of the growth, held at 0: stops once the first spike's scale reaches 0.
 	/// </summary>
 	IEnumerator RevShakhakhaBirun ()
 	{
@@ -108,10 +107,10 @@ public class ShakhakCharkhande : MonoBehaviour {
 		bool IsEnd = false;
 		while (!IsEnd) {
 			for (int i =0; i < ShakhakHa.Length; i++) {
-				ShakhakHa [i].transform.localScale = new Vector3 (ShakhakHa [i].transform.localScale.x - rate, ShakhakHa [i].transform.localScale.x - rate, ShakhakHa [i].transform.localScale.x - rate);
+				ShakhakHa [i].transform.localScale = new Vector3 (Mathf.Clamp01 (ShakhakHa [i].transform.localScale.x - rate), Mathf.Clamp01 (ShakhakHa [i].transform.localScale.x - rate), Mathf.Clamp01 (ShakhakHa [i].transform.localScale.x - rate));
 				yield return new WaitForFixedUpdate();
 			}
-			if(ShakhakHa[0].transform.localScale.x<0)
+			if(ShakhakHa[0].transform.localScale.x<=0)
 			{
 				IsEnd=true;
 			}

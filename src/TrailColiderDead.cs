@@ -19,7 +19,7 @@ public class TrailColiderDead : MonoBehaviour {
 			
 			// On resume, startTime is shifted forward so the paused span is not counted toward
 			// DeadTime.
-			if(Time.time - startTime > DeadTime)
+			if(!paused && Time.time - startTime > DeadTime)
 			{
 				Destroy(gameObject);
 			}

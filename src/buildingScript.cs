@@ -205,13 +205,14 @@ public class buildingScript : MonoBehaviour {
 		}
 		manager.MoveSpeed += rateOfIncSpeed;
 		
-		// Shows GoInside + 1, the next ring to enter, while Start shows the raw count.
-		manager.MyHalghe.text = (GoInside + 1).ToString();
+		// Shows the rings entered, as Start and OnPlayerDead do.
+		manager.MyHalghe.text = (GoInside).ToString();
 	}
 	
 	public void GoInsideOfPlaneLastOne() {
 		GoInside ++;
 		IsLastEntered = true;
+		manager.MyHalghe.text = (GoInside).ToString();
 	}
 	
 	void OnPauseGame() {

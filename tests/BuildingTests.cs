@@ -100,10 +100,10 @@ public class BuildingTests : GameTest
         Run("tilt 1 0", "tilt 0 0");
         Assert.NotEqual(heading, m.transform.rotation);
         Run("enter RingPlane1");
-        Assert.Equal("2", Text("RingCount"));
+        Assert.Equal("1", Text("RingCount"));
         Assert.Equal(7, Gm.MoveSpeed);
         Run("enter RingPlane2");
-        Assert.Equal("3", Text("RingCount"));
+        Assert.Equal("2", Text("RingCount"));
         Assert.Equal(9, Gm.MoveSpeed);
         Run("enter RingPlane3", "wait 1");
         Assert.True(Gm.IsTakeAllPlanes);
@@ -212,7 +212,7 @@ public class BuildingTests : GameTest
         Run("swipe " + Way(Shown()));
         Assert.True(Qte.Ispassed && Qte.IsWin);
 
-        // A top-to-bottom target: a right swipe passes, an upward one loses.
+        // A top-to-bottom target: a right swipe does not lose, an upward one does.
         StartGame("QteSwipe");
         Run("wait 4");
         foreach (string way in new[] { "right", "up" })
@@ -303,5 +303,28 @@ public class BuildingTests : GameTest
         Run("call GameManager GameManager.BackToMenu", "wait 3");
         Assert.True(Find("01Star3").activeSelf);
         Assert.False(Find("02Lock").activeSelf);
+    }
+
+    // Issue 29.
+
+    [Fact]
+    public void SwipesOutsideTheSwipeGameEndNoGame()
+    {
+        LoadLevel();
+        StartGame("QteSwipe");
+        Run("swipe left", "swipe right", "swipe up", "swipe down", "wait 4"); // in the lead-in
+        Assert.True(Qte.swipeQte.IsStart);
+        Assert.False(Qte.Ispassed);
+    }
+
+    [Fact]
+    public void SwipeGameCountsNoSwipeAcrossTheShownDirection()
+    {
+        LoadLevel();
+        QteSwipe game = Qte.swipeQte;
+        StartGame("QteSwipe");
+        Run("wait 4");
+        Run("swipe " + (game.QuickBtns[game.chosenbtnIndex].GetComponent<swipeData>().isHorizontal ? "up" : "right"));
+        Assert.Equal(0, game.pressCounter);
     }
 }

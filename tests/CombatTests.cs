@@ -488,6 +488,20 @@ public class CombatTests : GameTest
         Assert.Equal(1, Db.PlayerEsabatCount());
     }
 
+    // Issue 29.
+
+    [Fact]
+    public void ADeathRemovesAnEnemyWithoutAnExplosionChild()
+    {
+        Fly();
+        Run("wait 6.1");
+        GameObject hit = Find("StraightHit");
+        hit.GetComponent<EnemyBarkhord>().ExploDamage = null; // no child tagged ExploDamage, no hit yet
+        Die();
+        Run("wait 3");
+        Assert.True(hit == null);
+    }
+
     // Issue 30.
 
     [Fact]
