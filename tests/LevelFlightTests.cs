@@ -399,8 +399,9 @@ public class LevelFlightTests : GameTest
     public void TouchRestoredByTheControlCheckSteersAgain()
     {
         Load("StartMenu");
-        Run("call Settings SetingManager.ChangeToFinger", "call Database MenuManager.PlayLevel", "wait 3.1", "wait 9.9", "call GameManager GameManager.EndHelp",
-            "call Controller ControllManager.OnResetGame", "call Controller ControllManager.CheckController", "joy FingerJoystick 1 0", "wait 0.5");
+        Run("call Settings SetingManager.ChangeToFinger");
+        Fly();
+        Run("call Controller ControllManager.OnResetGame", "call Controller ControllManager.CheckController", "joy FingerJoystick 1 0", "wait 0.5");
         Assert.InRange(Missile.position.x, 9f, 11f);
     }
 
