@@ -305,8 +305,6 @@ public class BuildingTests : GameTest
         Assert.False(Find("02Lock").activeSelf);
     }
 
-    // Issue 29.
-
     [Fact]
     public void SwipesOutsideTheSwipeGameEndNoGame()
     {

@@ -409,8 +409,6 @@ public class CombatTests : GameTest
         Assert.True(Active("PauseDead") && !Active("BackToLifeWin"));
     }
 
-    // Mended slips (issue 10).
-
     [Fact]
     public void APauseWritesBackTheStoredHitsNotTheDodges()
     {
@@ -464,8 +462,6 @@ public class CombatTests : GameTest
         Assert.Equal(0.25f, MyData.TurboEachPeaceDuration, 3);
     }
 
-    // Issue 17.
-
     [Fact]
     public void EachSaveAddsTheRunsGainsOnce()
     {
@@ -488,8 +484,6 @@ public class CombatTests : GameTest
         Assert.Equal(1, Db.PlayerEsabatCount());
     }
 
-    // Issue 29.
-
     [Fact]
     public void ADeathRemovesAnEnemyWithoutAnExplosionChild()
     {
@@ -501,8 +495,6 @@ public class CombatTests : GameTest
         Run("wait 3");
         Assert.True(hit == null);
     }
-
-    // Issue 30.
 
     [Fact]
     public void APauseDuringTheRespawnWaitRestartsTheMissileOnResume()

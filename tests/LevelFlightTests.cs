@@ -353,8 +353,6 @@ public class LevelFlightTests : GameTest
         Assert.Equal(0f, second.color.a);
     }
 
-    // Issue 18.
-
     [Fact]
     public void EnemiesWaitForTheEndOfTheHelp()
     {
@@ -393,8 +391,6 @@ public class LevelFlightTests : GameTest
         Assert.Equal(6, seen.Count);
     }
 
-    // Issue 28.
-
     [Fact]
     public void TouchRestoredByTheControlCheckSteersAgain()
     {
@@ -415,8 +411,6 @@ public class LevelFlightTests : GameTest
         // 20 a second, not the turn's 15.
         Assert.InRange(Missile.position.x, 9f, 11f);
     }
-
-    // Issue 30.
 
     [Fact]
     public void SkippingDuringTheStartImageHidesIt()

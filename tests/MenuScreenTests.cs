@@ -136,8 +136,6 @@ public class MenuScreenTests : GameTest
         Assert.True(clone.transform.position.y > 0);
     }
 
-    // Issue 19.
-
     [Fact]
     public void TheViewersTiltComesBackFromItsUpperEdge()
     {
