@@ -44,8 +44,7 @@ public class QteHideAndSeek : MonoBehaviour {
     {
 
         // The new pick may repeat the previous button.
-        int rnd = Random.Range(0, QuickBtns.Length);
-        chosenbtnIndex = rnd;
+        chosenbtnIndex = Random.Range(0, QuickBtns.Length);
         for (int i = 0; i < QuickBtns.Length; i++)
         {
             QuickBtns[i].SetActive(false);
@@ -71,8 +70,7 @@ public class QteHideAndSeek : MonoBehaviour {
                 else
                 {
                     ThisPassed = false;
-                    int rnd2 = Random.Range(0, QuickBtns.Length);
-                    chosenbtnIndex = rnd2;
+                    chosenbtnIndex = Random.Range(0, QuickBtns.Length);
                     for (int i = 0; i < QuickBtns.Length; i++)
                     {
                         QuickBtns[i].SetActive(false);
@@ -90,8 +88,7 @@ public class QteHideAndSeek : MonoBehaviour {
                 if (ThisPassed)
                 {
                     ThisPassed = false;
-                    int rnd2 = Random.Range(0, QuickBtns.Length);
-                    chosenbtnIndex = rnd2;
+                    chosenbtnIndex = Random.Range(0, QuickBtns.Length);
                     for (int i = 0; i < QuickBtns.Length; i++)
                     {
                         QuickBtns[i].SetActive(false);

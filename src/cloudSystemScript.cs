@@ -42,10 +42,9 @@ public class cloudSystemScript : MonoBehaviour {
 			if (manager.MoveSpeed > 5) {
 				if (Time.time - startTime > rate) {
 					startTime = Time.time;
-					float r = Random.Range(minRate, maxRate);
 					// The next gap is drawn after each spawn, e.g. quality 2 waits 15 to 20
 					// seconds.
-					rate = r;
+					rate = Random.Range(minRate, maxRate);
 					int spawn = Random.Range(0, SpawnPlace.Length);
 					int select = Random.Range(0, abr.Length);
 					// The template is enabled only long enough to clone it active, then disabled
