@@ -1592,7 +1592,7 @@ public class GameManager : MonoBehaviour
         float score_total = 0;
         for (int i = 0; i < mydata.Score.Count; i++)
         {
-            score_total += (float)mydata.Score[i];
+            score_total += mydata.Score[i];
         }
         if (mydata.IsDouble)
         {

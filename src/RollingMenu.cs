@@ -525,15 +525,15 @@ public class RollingMenu : MonoBehaviour
 			// counts down so item 0 ends up farthest. For example, with xOffset 200 and
 			// activeIndex now 2, item 0 goes from -200 to -400 and item 1 from 0 to -200. Z is not
 			// negated, so items recede in z on both sides.
-			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((float)(tempActiveIndex - 1) * this.xOffset * -1f, (float)(tempActiveIndex - 1) * this.yOffset * -1f, (float)(tempActiveIndex - 1) * this.zOffset);
-			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((float)tempActiveIndex * this.xOffset * -1f, (float)tempActiveIndex * this.yOffset * -1f, (float)tempActiveIndex * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((tempActiveIndex - 1) * this.xOffset * -1f, (tempActiveIndex - 1) * this.yOffset * -1f, (tempActiveIndex - 1) * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3(tempActiveIndex * this.xOffset * -1f, tempActiveIndex * this.yOffset * -1f, tempActiveIndex * this.zOffset);
 			this.rollingObj[i].GetComponent<TweenPosition>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().PlayForward();
 			this.rollingObj[i].GetComponent<TweenRotation>().ResetToBeginning();
 			this.rollingObj[i].GetComponent<TweenRotation>().duration = this.animateDurationRot;
-			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((float)(tempActiveIndex - 1) * this.xRotationOffset, (float)(tempActiveIndex - 1) * this.yRotationOffset, (float)(tempActiveIndex - 1) * this.zRotationOffset);
-			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((float)tempActiveIndex * this.xRotationOffset, (float)tempActiveIndex * this.yRotationOffset, (float)tempActiveIndex * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((tempActiveIndex - 1) * this.xRotationOffset, (tempActiveIndex - 1) * this.yRotationOffset, (tempActiveIndex - 1) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3(tempActiveIndex * this.xRotationOffset, tempActiveIndex * this.yRotationOffset, tempActiveIndex * this.zRotationOffset);
 			this.rollingObj[i].GetComponent<TweenRotation>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().PlayForward();
@@ -562,15 +562,15 @@ public class RollingMenu : MonoBehaviour
 			this.rollingObj[i].GetComponent<TweenPosition>().duration = this.animateDurationPos;
 			// Items after the active item move one slot closer. With activeIndex 2 and xOffset
 			// 200, item 3 goes from 400 to 200 and item 4 from 600 to 400.
-			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((float)(i - this.activeIndex + 1) * this.xOffset, (float)(i - this.activeIndex + 1) * this.yOffset, (float)(i - this.activeIndex + 1) * this.zOffset);
-			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((float)(i - this.activeIndex) * this.xOffset, (float)(i - this.activeIndex) * this.yOffset, (float)(i - this.activeIndex) * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((i - this.activeIndex + 1) * this.xOffset, (i - this.activeIndex + 1) * this.yOffset, (i - this.activeIndex + 1) * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((i - this.activeIndex) * this.xOffset, (i - this.activeIndex) * this.yOffset, (i - this.activeIndex) * this.zOffset);
 			this.rollingObj[i].GetComponent<TweenPosition>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().PlayForward();
 			this.rollingObj[i].GetComponent<TweenRotation>().ResetToBeginning();
 			this.rollingObj[i].GetComponent<TweenRotation>().duration = this.animateDurationRot;
-			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((float)(i - this.activeIndex + 1) * this.xRotationOffset, (float)(i - this.activeIndex + 1) * this.yRotationOffset, (float)(i - this.activeIndex + 1) * this.zRotationOffset);
-			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((float)(i - this.activeIndex) * this.xRotationOffset, (float)(i - this.activeIndex) * this.yRotationOffset, (float)(i - this.activeIndex) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((i - this.activeIndex + 1) * this.xRotationOffset, (i - this.activeIndex + 1) * this.yRotationOffset, (i - this.activeIndex + 1) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((i - this.activeIndex) * this.xRotationOffset, (i - this.activeIndex) * this.yRotationOffset, (i - this.activeIndex) * this.zRotationOffset);
 			this.rollingObj[i].GetComponent<TweenRotation>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().PlayForward();
@@ -605,15 +605,15 @@ public class RollingMenu : MonoBehaviour
 		{
 			this.rollingObj[i].GetComponent<TweenPosition>().ResetToBeginning();
 			this.rollingObj[i].GetComponent<TweenPosition>().duration = this.animateDurationPos;
-			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((float)tempActiveIndex * this.xOffset * -1f, (float)tempActiveIndex * this.yOffset * -1f, (float)tempActiveIndex * this.zOffset);
-			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((float)(tempActiveIndex - 1) * this.xOffset * -1f, (float)(tempActiveIndex - 1) * this.yOffset * -1f, (float)(tempActiveIndex - 1) * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3(tempActiveIndex * this.xOffset * -1f, tempActiveIndex * this.yOffset * -1f, tempActiveIndex * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((tempActiveIndex - 1) * this.xOffset * -1f, (tempActiveIndex - 1) * this.yOffset * -1f, (tempActiveIndex - 1) * this.zOffset);
 			this.rollingObj[i].GetComponent<TweenPosition>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().PlayForward();
 			this.rollingObj[i].GetComponent<TweenRotation>().ResetToBeginning();
 			this.rollingObj[i].GetComponent<TweenRotation>().duration = this.animateDurationRot;
-			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((float)tempActiveIndex * this.xRotationOffset, (float)tempActiveIndex * this.yRotationOffset, (float)tempActiveIndex * this.zRotationOffset);
-			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((float)(tempActiveIndex - 1) * this.xRotationOffset, (float)(tempActiveIndex - 1) * this.yRotationOffset, (float)(tempActiveIndex - 1) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3(tempActiveIndex * this.xRotationOffset, tempActiveIndex * this.yRotationOffset, tempActiveIndex * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((tempActiveIndex - 1) * this.xRotationOffset, (tempActiveIndex - 1) * this.yRotationOffset, (tempActiveIndex - 1) * this.zRotationOffset);
 			this.rollingObj[i].GetComponent<TweenRotation>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().PlayForward();
@@ -643,15 +643,15 @@ public class RollingMenu : MonoBehaviour
 			this.rollingObj[i].GetComponent<TweenPosition>().duration = this.animateDurationPos;
 			// Items after the active item move one slot further away. With activeIndex 1 and
 			// xOffset 200, item 2 goes from 200 to 400.
-			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((float)(i - this.activeIndex - 1) * this.xOffset, (float)(i - this.activeIndex - 1) * this.yOffset, (float)(i - this.activeIndex - 1) * this.zOffset);
-			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((float)(i - this.activeIndex) * this.xOffset, (float)(i - this.activeIndex) * this.yOffset, (float)(i - this.activeIndex) * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().from = new Vector3((i - this.activeIndex - 1) * this.xOffset, (i - this.activeIndex - 1) * this.yOffset, (i - this.activeIndex - 1) * this.zOffset);
+			this.rollingObj[i].GetComponent<TweenPosition>().to = new Vector3((i - this.activeIndex) * this.xOffset, (i - this.activeIndex) * this.yOffset, (i - this.activeIndex) * this.zOffset);
 			this.rollingObj[i].GetComponent<TweenPosition>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenPosition>().PlayForward();
 			this.rollingObj[i].GetComponent<TweenRotation>().ResetToBeginning();
 			this.rollingObj[i].GetComponent<TweenRotation>().duration = this.animateDurationRot;
-			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((float)(i - this.activeIndex - 1) * this.xRotationOffset, (float)(i - this.activeIndex - 1) * this.yRotationOffset, (float)(i - this.activeIndex - 1) * this.zRotationOffset);
-			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((float)(i - this.activeIndex) * this.xRotationOffset, (float)(i - this.activeIndex) * this.yRotationOffset, (float)(i - this.activeIndex) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().from = new Vector3((i - this.activeIndex - 1) * this.xRotationOffset, (i - this.activeIndex - 1) * this.yRotationOffset, (i - this.activeIndex - 1) * this.zRotationOffset);
+			this.rollingObj[i].GetComponent<TweenRotation>().to = new Vector3((i - this.activeIndex) * this.xRotationOffset, (i - this.activeIndex) * this.yRotationOffset, (i - this.activeIndex) * this.zRotationOffset);
 			this.rollingObj[i].GetComponent<TweenRotation>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().GetComponent<UITweener>().enabled = true;
 			this.rollingObj[i].GetComponent<TweenRotation>().PlayForward();
