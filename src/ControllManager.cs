@@ -93,8 +93,8 @@ public class ControllManager : MonoBehaviour {
 		
 		// The stored kind selects the control: 0 is joystick, 1 is tilt, 2 is touch; any other
 		// value leaves everything disabled.
-		int myint=MyData.MyDB.SelectKindOfJoyStick();
-		if(myint==0)
+		int kindOfController=MyData.MyDB.SelectKindOfJoyStick();
+		if(kindOfController==0)
 		{
 			MyJoy.enabled=true;
 			MyJoy.MyJoy.enable=true;
@@ -102,7 +102,7 @@ public class ControllManager : MonoBehaviour {
 			MyTouch.MyJoy.enable=false;
 			MySensor.enabled=false;
 		}
-		else if(myint==1)
+		else if(kindOfController==1)
 		{
 			MySensor.enabled=true;
 			MyJoy.enabled=false;			
@@ -110,7 +110,7 @@ public class ControllManager : MonoBehaviour {
 			MyTouch.enabled=false;
 			MyTouch.MyJoy.enable=false;
 		}
-		else if(myint==2)
+		else if(kindOfController==2)
 		{
 			MyTouch.enabled=true;
 			MyTouch.MyJoy.enable=true;

@@ -234,9 +234,9 @@ public class dataManager : MonoBehaviour {
         }
 
 
-        int joystick;
+        int kindOfController;
 
-        joystick = MyDB.SelectKindOfJoyStick();
+        kindOfController = MyDB.SelectKindOfJoyStick();
 
         // In-game health is the vehicle's base health plus its upgrade health.
         MyDB.UpdateInGameHealth(MyDB.SelectMushakHealth(MushakName) + MyDB.SelectMushakUpgHealth(MushakName));
@@ -244,13 +244,13 @@ public class dataManager : MonoBehaviour {
 
 
         // A value of -1 keeps the control flags as set in the inspector.
-        if (joystick == -1)
+        if (kindOfController == -1)
         {
 
 
 
         }
-        else if (joystick == 0)
+        else if (kindOfController == 0)
         {
             IsJoystick = true;
             IsAcc = false;
@@ -262,7 +262,7 @@ public class dataManager : MonoBehaviour {
 
 
         }
-        else if (joystick == 1)
+        else if (kindOfController == 1)
         {
 
             IsJoystick = false;
@@ -274,7 +274,7 @@ public class dataManager : MonoBehaviour {
             _IsFinger = false;
         }
 
-        else if (joystick == 2)
+        else if (kindOfController == 2)
         {
             IsJoystick = false;
             IsAcc = false;
@@ -295,19 +295,19 @@ public class dataManager : MonoBehaviour {
 
         TurboEachPeaceDuration = MyDB.SelectTurboDuration();
 
-        float an = 0.05f;
+        float upgradeStep = 0.05f;
         // Each upgrade level adds 0.05, so a base of 0.2 with 3 upgrades gives 0.35.
-        float ar = MyDB.SelectTurboUpgDuration() * an;
-        TurboEachPeaceDuration += ar;
+        float upgradeBonus = MyDB.SelectTurboUpgDuration() * upgradeStep;
+        TurboEachPeaceDuration += upgradeBonus;
 
 
 
 
         TurboEachPeaceDurationFull = MyDB.SelectTurboDurationFull();
 
-        an = 0.05f;
-        ar = MyDB.SelectTurboUpgDuration() * an;
-        TurboEachPeaceDurationFull += ar;
+        upgradeStep = 0.05f;
+        upgradeBonus = MyDB.SelectTurboUpgDuration() * upgradeStep;
+        TurboEachPeaceDurationFull += upgradeBonus;
 
 
 
@@ -315,17 +315,17 @@ public class dataManager : MonoBehaviour {
 
         // Turbo speed scales with the turbo power upgrade level, at 5 per level: 80 with 3
         // upgrades gives 95.
-        an = 5f;
-        ar = MyDB.SelectTurboUpgSpeed() * an;
-        TurboSpeed += ar;
+        upgradeStep = 5f;
+        upgradeBonus = MyDB.SelectTurboUpgSpeed() * upgradeStep;
+        TurboSpeed += upgradeBonus;
 
 
 
         TurboSpeedFull = MyDB.SelectTurboSpeedFull();
 
-        an = 5f;
-        ar = MyDB.SelectTurboUpgSpeed() * an;
-        TurboSpeedFull += ar;
+        upgradeStep = 5f;
+        upgradeBonus = MyDB.SelectTurboUpgSpeed() * upgradeStep;
+        TurboSpeedFull += upgradeBonus;
 
 
 
@@ -338,9 +338,9 @@ public class dataManager : MonoBehaviour {
 
         // Fill time falls by 0.3 per upgrade level, so 5 with 4 upgrades gives 3.8. There is no
         // lower bound, and 17 upgrades give -0.1.
-        an = 0.3f;
-        ar = MyDB.SelectTurboUpgFillTime() * an;
-        TurboEachPeaceFullTime -= ar;
+        upgradeStep = 0.3f;
+        upgradeBonus = MyDB.SelectTurboUpgFillTime() * upgradeStep;
+        TurboEachPeaceFullTime -= upgradeBonus;
 
 
 
@@ -349,23 +349,23 @@ public class dataManager : MonoBehaviour {
         // RateOfIncSpeed: base 10, upgrade 2 and rate 1.5 give 15 + 3 = 18.
         gameSpeed = MyDB.SelectMushakGameSpeed(MushakName);
 
-        an = 1f;
-        ar = MyDB.SelectMushakUpgGameSpeed(MushakName);
+        upgradeStep = 1f;
+        upgradeBonus = MyDB.SelectMushakUpgGameSpeed(MushakName);
 
-        ar *= RateOfIncSpeed;
+        upgradeBonus *= RateOfIncSpeed;
 
         gameSpeed *= RateOfIncSpeed;
 
-        gameSpeed += ar;
+        gameSpeed += upgradeBonus;
 
 
 
 
         SlowMotionEachPeaceDuration = MyDB.SelectSlowMotionDuration();
 
-        an = 0.05f;
-        ar = MyDB.SelectSlowMotionUpgDuration() * an;
-        SlowMotionEachPeaceDuration += ar;
+        upgradeStep = 0.05f;
+        upgradeBonus = MyDB.SelectSlowMotionUpgDuration() * upgradeStep;
+        SlowMotionEachPeaceDuration += upgradeBonus;
 
 
 
@@ -375,9 +375,9 @@ public class dataManager : MonoBehaviour {
         SlowMotionEachPeaceFullTime = MyDB.SelectSlowMotionFillTime();
 
 
-        an = 0.3f;
-        ar = MyDB.SelectSlowMotionUpgFillTime() * an;
-        SlowMotionEachPeaceFullTime -= ar;
+        upgradeStep = 0.3f;
+        upgradeBonus = MyDB.SelectSlowMotionUpgFillTime() * upgradeStep;
+        SlowMotionEachPeaceFullTime -= upgradeBonus;
 
 
 
@@ -541,18 +541,18 @@ public class dataManager : MonoBehaviour {
         CanEnableCity = true;
 
 
-        int joystick;
+        int kindOfController;
 
-        joystick = MyDB.SelectKindOfJoyStick();
+        kindOfController = MyDB.SelectKindOfJoyStick();
 
 
-        if (joystick == -1)
+        if (kindOfController == -1)
         {
 
 
 
         }
-        else if (joystick == 0)
+        else if (kindOfController == 0)
         {
             IsJoystick = true;
             IsAcc = false;
@@ -564,7 +564,7 @@ public class dataManager : MonoBehaviour {
 
 
         }
-        else if (joystick == 1)
+        else if (kindOfController == 1)
         {
 
 
@@ -586,7 +586,7 @@ public class dataManager : MonoBehaviour {
 
         }
 
-        else if (joystick == 2)
+        else if (kindOfController == 2)
         {
 
             IsJoystick = false;
@@ -607,33 +607,33 @@ public class dataManager : MonoBehaviour {
 
         TurboEachPeaceDuration = MyDB.SelectTurboDuration();
 
-        float an = 0.05f;
-        float ar = MyDB.SelectTurboUpgDuration() * an;
-        TurboEachPeaceDuration += ar;
+        float upgradeStep = 0.05f;
+        float upgradeBonus = MyDB.SelectTurboUpgDuration() * upgradeStep;
+        TurboEachPeaceDuration += upgradeBonus;
 
 
 
 
         TurboEachPeaceDurationFull = MyDB.SelectTurboDurationFull();
 
-        an = 0.05f;
-        ar = MyDB.SelectTurboUpgDuration() * an;
-        TurboEachPeaceDurationFull += ar;
+        upgradeStep = 0.05f;
+        upgradeBonus = MyDB.SelectTurboUpgDuration() * upgradeStep;
+        TurboEachPeaceDurationFull += upgradeBonus;
 
 
         TurboSpeed = MyDB.SelectTurboSpeed();
 
-        an = 5f;
-        ar = MyDB.SelectTurboUpgSpeed() * an;
-        TurboSpeed += ar;
+        upgradeStep = 5f;
+        upgradeBonus = MyDB.SelectTurboUpgSpeed() * upgradeStep;
+        TurboSpeed += upgradeBonus;
 
 
 
         TurboSpeedFull = MyDB.SelectTurboSpeedFull();
 
-        an = 5f;
-        ar = MyDB.SelectTurboUpgSpeed() * an;
-        TurboSpeedFull += ar;
+        upgradeStep = 5f;
+        upgradeBonus = MyDB.SelectTurboUpgSpeed() * upgradeStep;
+        TurboSpeedFull += upgradeBonus;
 
 
 
@@ -641,18 +641,18 @@ public class dataManager : MonoBehaviour {
         TurboEachPeaceFullTime = MyDB.SelectTurboFillTime();
 
 
-        an = 0.3f;
-        ar = MyDB.SelectTurboUpgFillTime() * an;
-        TurboEachPeaceFullTime -= ar;
+        upgradeStep = 0.3f;
+        upgradeBonus = MyDB.SelectTurboUpgFillTime() * upgradeStep;
+        TurboEachPeaceFullTime -= upgradeBonus;
 
 
 
         gameSpeed = MyDB.SelectMushakGameSpeed(MushakName);
 
-        an = 1f;
-        ar = MyDB.SelectMushakUpgGameSpeed(MushakName) * an;
+        upgradeStep = 1f;
+        upgradeBonus = MyDB.SelectMushakUpgGameSpeed(MushakName) * upgradeStep;
 
-        gameSpeed += ar;
+        gameSpeed += upgradeBonus;
 
 
 
@@ -660,17 +660,17 @@ public class dataManager : MonoBehaviour {
 
         SlowMotionEachPeaceDuration = MyDB.SelectSlowMotionDuration();
 
-        an = 0.05f;
-        ar = MyDB.SelectSlowMotionUpgDuration() * an;
-        SlowMotionEachPeaceDuration += ar;
+        upgradeStep = 0.05f;
+        upgradeBonus = MyDB.SelectSlowMotionUpgDuration() * upgradeStep;
+        SlowMotionEachPeaceDuration += upgradeBonus;
 
 
         SlowMotionEachPeaceFullTime = MyDB.SelectSlowMotionFillTime();
 
 
-        an = 0.3f;
-        ar = MyDB.SelectSlowMotionUpgFillTime() * an;
-        SlowMotionEachPeaceFullTime -= ar;
+        upgradeStep = 0.3f;
+        upgradeBonus = MyDB.SelectSlowMotionUpgFillTime() * upgradeStep;
+        SlowMotionEachPeaceFullTime -= upgradeBonus;
 
 
 
