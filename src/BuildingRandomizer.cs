@@ -50,17 +50,17 @@ public class BuildingRandomizer : MonoBehaviour {
 					
 					if(tempBuild.GetComponent<Renderer>() != null)
 					{
-						Renderer tempBMatirial = tempBuild.GetComponent<Renderer>();
+						Renderer tempBRenderer = tempBuild.GetComponent<Renderer>();
 
 						// Each building gets its own material copy so its colour and detail
 						// texture do not affect other buildings.
-						Material newBMatirial = (Material)Instantiate(tempBMatirial.material);
+						Material newBMatirial = (Material)Instantiate(tempBRenderer.material);
 
 						int RandMCo = Random.Range(0, MyColors.Length);
 						newBMatirial.color = MyColors[RandMCo];
 						newBMatirial.SetTexture("_Detail", DiffDetail[RandDete]);
 						newBMatirial.SetTextureScale("_Detail", new Vector2(RandomTillingX, RandomTillingY));
-						tempBMatirial.material = newBMatirial;
+						tempBRenderer.material = newBMatirial;
 					}
 				}
 				

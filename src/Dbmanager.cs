@@ -475,14 +475,14 @@ public class Dbmanager : MonoBehaviour
     {
         Mydb.Open(DBPath);
 
-        string studId = string.Empty;
+        string id = string.Empty;
         SQLiteQuery Query_ = new SQLiteQuery(Mydb, "select id from Mushak where MushakName='" + EscapeSql(MushakName.Trim()) + "';");
         while (Query_.Step())
         {
-            studId = Query_.GetInteger("id").ToString();
+            id = Query_.GetInteger("id").ToString();
         }
         Mydb.Close();
-        if (studId.Trim() != string.Empty)
+        if (id.Trim() != string.Empty)
         {
             return true;
         }
@@ -1597,10 +1597,10 @@ public class Dbmanager : MonoBehaviour
         Mydb.Close();
         return Convert.ToInt32(Value);
     }
-    public void UpdateInGameMaxTargetCount(int TargetCount)
+    public void UpdateInGameMaxTargetCount(int MaxTargetCount)
     {
         Mydb.Open(DBPath);
-        SQLiteQuery Updateq = new SQLiteQuery(Mydb, "Update InGame Set MaxTargetCount=" + TargetCount + " where id=1;");
+        SQLiteQuery Updateq = new SQLiteQuery(Mydb, "Update InGame Set MaxTargetCount=" + MaxTargetCount + " where id=1;");
         Updateq.Step();
         Mydb.Close();
     }

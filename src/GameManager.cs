@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviour
     public GameObject[] DoreParticles;
     public GameObject[] Starts;
     private float preMoveSpeed;
-    float _moveSpeed;
+    float preTurboMoveSpeed;
     public int backToLifePrice = 300;
     public int BackToLifeusageCount = 1;
     private float startTime;
@@ -1288,7 +1288,7 @@ public class GameManager : MonoBehaviour
         SoundMgr.TurboStart.Play();
 	    SoundMgr.TurboTorboLoop.Play();
         startTime = Time.time;
-		_moveSpeed = MoveSpeed;
+		preTurboMoveSpeed = MoveSpeed;
         CameraAnim.enabled = true;
 		CameraAnim.Play("CamStartTurbo", 0, 0);
         MyShake.StartTurboShake();
@@ -1348,7 +1348,7 @@ public class GameManager : MonoBehaviour
         {
             // Ramps speed down 5 per 0.1 s toward the pre-turbo speed, then snaps to the level
             // speed. Example: 80 to 20 takes twelve steps, about 1.2 s.
-            while (MoveSpeed > _moveSpeed)
+            while (MoveSpeed > preTurboMoveSpeed)
             {
                 yield return new WaitForSeconds(0.1f);
                 MoveSpeed -= 5f;
@@ -1506,16 +1506,16 @@ public class GameManager : MonoBehaviour
 
         MyDB.UpdateAddTargetCount();
         MyDB.PlayerAddStarCount(starCount);
-        int StarCount = MyDB.SelectLevelStarCount(mydata.LevelName, mydata.CityName);
+        int storedStarCount = MyDB.SelectLevelStarCount(mydata.LevelName, mydata.CityName);
         // Stored stars only ever rise, capped at 3.
-        if (StarCount < 3 && StarCount < starCount)
+        if (storedStarCount < 3 && storedStarCount < starCount)
         {
             MyDB.UpdateStarCount(mydata.LevelName, mydata.CityName, starCount.ToString());
         }
 
-        int LevelName = int.Parse(mydata.LevelName);
-        LevelName++;
-        NextLevelName = LevelName.ToString();
+        int levelNumber = int.Parse(mydata.LevelName);
+        levelNumber++;
+        NextLevelName = levelNumber.ToString();
         // Level names are two-digit strings, so "9"+1 becomes "10" and "02" becomes "03".
         if (NextLevelName.Length == 1)
         {
@@ -1607,16 +1607,16 @@ public class GameManager : MonoBehaviour
     /// with the summed duration, which also resets its start time. Example: 5 s shield 3 s in plus
     /// 5 s gives a fresh 10 s count.
     /// </summary>
-    public void CatchedShield(float Time)
+    public void CatchedShield(float duration)
     {
         if (!mydata.IsShield)
         {
-            ShieldTime = Time;
+            ShieldTime = duration;
             StartCoroutine("ShieldStart");
         }
         else
         {
-            ShieldTime += Time;
+            ShieldTime += duration;
             StopCoroutine("ShieldStart");
             StartCoroutine("ShieldStart");
         }

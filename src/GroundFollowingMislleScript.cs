@@ -28,16 +28,16 @@ public class GroundFollowingMislleScript : UnityEngine.MonoBehaviour {
                     manager = UnityEngine.GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
                 }
                 startTime = UnityEngine.Time.time;
-                UnityEngine.GameObject gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(mushak);
-                gameObject.transform.position = MushakSpawnPlace.transform.position;
+                UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(mushak);
+                clone.transform.position = MushakSpawnPlace.transform.position;
                 // With no manager.insmushak to aim at, the spawned copy is destroyed at once.
                 if (manager.insmushak != null) {
-                    gameObject.transform.LookAt(manager.insmushak.transform);
+                    clone.transform.LookAt(manager.insmushak.transform);
                     float moveSpeed = UnityEngine.Random.Range(MushakStartSpeed, MushakEndSpeed);
-                    gameObject.SetActive(true);
+                    clone.SetActive(true);
                 }
                 else {
-                    UnityEngine.Object.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(clone);
                 }
             }
             if ((MyMushakPlace != null) && (manager.CurMushak != null)) {

@@ -24,11 +24,11 @@ public class GroundMisleScript : UnityEngine.MonoBehaviour {
                 // Range with int bounds excludes the max, so idx stays within the array; an empty
                 // array would fail on indexing.
                 int idx = UnityEngine.Random.Range(0, mushakTarget.Length);
-                UnityEngine.GameObject gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(mushak);
-                gameObject.transform.position = MushakSpawnPlace.transform.position;
-                gameObject.transform.LookAt(mushakTarget[idx].transform);
+                UnityEngine.GameObject clone = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(mushak);
+                clone.transform.position = MushakSpawnPlace.transform.position;
+                clone.transform.LookAt(mushakTarget[idx].transform);
                 float moveSpeed = UnityEngine.Random.Range(MushakStartSpeed, MushakEndSpeed);
-                gameObject.SetActive(true);
+                clone.SetActive(true);
             }
         }
     }

@@ -245,13 +245,13 @@ public class RollingMenu : MonoBehaviour
 	/// count. When LevelPlacemgr is set, swipes turn its pages instead of moving items. IsInverse
 	/// swaps the direction in both cases.
 	/// </summary>
-	public void DetectWhatHaveToDo(Gesture SwDirection)
+	public void DetectWhatHaveToDo(Gesture gesture)
 	{
 		if (this.IsWorkWithSwipe)
 		{
 			if (!this.IsLeftToRight)
 			{
-				if (SwDirection.swipe == EasyTouch.SwipeType.Up)
+				if (gesture.swipe == EasyTouch.SwipeType.Up)
 				{
 					if (this.LevelPlacemgr == null)
 					{
@@ -273,7 +273,7 @@ public class RollingMenu : MonoBehaviour
 						this.LevelPlacemgr.GotoNextPage();
 					}
 				}
-				else if (SwDirection.swipe == EasyTouch.SwipeType.Down)
+				else if (gesture.swipe == EasyTouch.SwipeType.Down)
 				{
 					if (this.LevelPlacemgr == null)
 					{
@@ -296,7 +296,7 @@ public class RollingMenu : MonoBehaviour
 					}
 				}
 			}
-			else if (SwDirection.swipe == EasyTouch.SwipeType.Right)
+			else if (gesture.swipe == EasyTouch.SwipeType.Right)
 			{
 				if (this.LevelPlacemgr == null)
 				{
@@ -318,7 +318,7 @@ public class RollingMenu : MonoBehaviour
 					this.LevelPlacemgr.GotoNextPage();
 				}
 			}
-			else if (SwDirection.swipe == EasyTouch.SwipeType.Left)
+			else if (gesture.swipe == EasyTouch.SwipeType.Left)
 			{
 				if (this.LevelPlacemgr == null)
 				{

@@ -79,7 +79,7 @@ public class SlowMotionManager : MonoBehaviour {
 				GetComponent<TweenPosition>().PlayForward();
 	}
 	
-	IEnumerator TurboFullAnim ()
+	IEnumerator SlowFullAnim ()
 	{
 		IsAnim = true;
 		IsFull = true;
@@ -120,11 +120,11 @@ public class SlowMotionManager : MonoBehaviour {
 			
 		}
 		btnPress.collider.enabled=false;
-		StartCoroutine (TurboStartAnim ());
+		StartCoroutine (SlowStartAnim ());
 	}
 	
 	
-	IEnumerator TurboStartAnim ()
+	IEnumerator SlowStartAnim ()
 	{
 		IsAnim = true;
 		IsSlow = true;

@@ -16,8 +16,8 @@ public class TreeManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Quality 1 keeps every tree. Quality 2 or 3 activates Length/count random picks and destroys
-	/// the rest. Anything higher destroys all of them.
+	/// Quality 1 keeps every tree. Quality 2 or 3 activates Length/graphicQuality random picks and
+	/// destroys the rest. Anything higher destroys all of them.
 	/// </summary>
 	public void TreeSetUp()
 	{
@@ -32,17 +32,17 @@ public class TreeManager : MonoBehaviour {
 			}
 
 			MyManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
-			int count = MyManager.mydata.MyDB.SelectGraphicQuality();
-			if(count==1)
+			int graphicQuality = MyManager.mydata.MyDB.SelectGraphicQuality();
+			if(graphicQuality==1)
 			{
 				for( int i=0; i<childObjects.Length; i++ )
 				{
 					childObjects[i].SetActive(true);
 				}	
 			}
-			else if(count<4)
+			else if(graphicQuality<4)
 			{
-				for(int i = 0;i<(childObjects.Length/count);i++)
+				for(int i = 0;i<(childObjects.Length/graphicQuality);i++)
 				{
 					// Picks can repeat, so 30 trees at quality 2 keep at most 15.
 					int x = Random.Range(0,childObjects.Length);

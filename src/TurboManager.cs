@@ -120,8 +120,8 @@ public class TurboManager : MonoBehaviour {
 		// cannot restart until the drain finishes.
 		if(mydata.TurboCount > 1)
 		{
-			GameObject[] oBjects = (GameObject[])UnityEngine.GameObject.FindObjectsOfType(typeof(GameObject));
-			foreach( GameObject go in oBjects ) 
+			GameObject[] objects = (GameObject[])UnityEngine.GameObject.FindObjectsOfType(typeof(GameObject));
+			foreach( GameObject go in objects ) 
 			{
 				go.SendMessage("OnTurboStart", SendMessageOptions.DontRequireReceiver);
 			}
